@@ -15,7 +15,7 @@ public class ContactManager : JALNEDOR.ContactManagerBase
     {
         get
         {
-            if (Language.NowLanguage == Language.LanguageType.Japanese)
+            if (Language.NowLanguage == Language.LANGUAGE.Japanese)
             {
                 return new KeyValuePair<string, string>[]
                 {
@@ -56,7 +56,7 @@ public class ContactManager : JALNEDOR.ContactManagerBase
     {
         get
         {
-            if (Language.NowLanguage == Language.LanguageType.Japanese)
+            if (Language.NowLanguage == Language.LANGUAGE.Japanese)
             {
                 return "お問い合わせ";
             }
@@ -71,7 +71,7 @@ public class ContactManager : JALNEDOR.ContactManagerBase
     {
         get
         {
-            if (Language.NowLanguage == Language.LanguageType.Japanese)
+            if (Language.NowLanguage == Language.LANGUAGE.Japanese)
             {
                 return "※未反映商品のお客様は\n購入した商品の再タップをお試しください。";
             }
@@ -86,7 +86,7 @@ public class ContactManager : JALNEDOR.ContactManagerBase
     {
         get
         {
-            if (Language.NowLanguage == Language.LanguageType.Japanese)
+            if (Language.NowLanguage == Language.LANGUAGE.Japanese)
             {
                 // Asks specifically for a Gmail address, in line with the example address.
                 return "Gmailアドレスを入力してください！";
@@ -102,7 +102,7 @@ public class ContactManager : JALNEDOR.ContactManagerBase
     {
         get
         {
-            if (Language.NowLanguage == Language.LanguageType.Japanese)
+            if (Language.NowLanguage == Language.LANGUAGE.Japanese)
             {
                 return "例:etc@gmail.com";
             }
@@ -117,7 +117,7 @@ public class ContactManager : JALNEDOR.ContactManagerBase
     {
         get
         {
-            if (Language.NowLanguage == Language.LanguageType.Japanese)
+            if (Language.NowLanguage == Language.LANGUAGE.Japanese)
             {
                 return "--------- 以下の内容はそのままで ---------";
             }

@@ -138,7 +138,7 @@ public class GachaManager : MonoBehaviour
             RacketLevelUp(racketRoom, racketID);
         }
         //ガチャの価格分をコイン数に加算
-        SaveData.CoinCount += ServerSave.GachaPrice;
+        SaveData.CoinCount -= ServerSave.GachaPrice;
         
         gachaAnimation.SetActive(true);
 
@@ -188,7 +188,7 @@ public class GachaManager : MonoBehaviour
 
         for (int i = 0; i < percentList.Count; i++)
         {
-            if (Language.NowLanguage == Language.Name.JAPANESE)
+            if (Language.NowLanguage == Language.LANGUAGE.Japanese)
             {
                 name = racketDatas[gachaNumberList[i]].name;
             }
@@ -219,7 +219,7 @@ public class GachaManager : MonoBehaviour
         SaveData.RacketOpenRecord(racketID, 1);
         Debug.Log(racketID + "番のラケットを新しく獲得");
 
-        if (Language.NowLanguage == Language.Name.JAPANESE)
+        if (Language.NowLanguage == Language.LANGUAGE.Japanese)
         {
             getRacketNameText.text = racketDatas[racketNumber].name + Localization.GetText("167");
         }
@@ -247,7 +247,7 @@ public class GachaManager : MonoBehaviour
             gachaResetCheck = true;
         }
 
-        if (Language.NowLanguage == Language.Name.JAPANESE)
+        if (Language.NowLanguage == Language.LANGUAGE.Japanese)
         {
             getRacketNameText.text = racketDatas[racketNumber].name + "の星が増えました";
         }

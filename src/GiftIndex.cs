@@ -3,6 +3,7 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using System;
 using JALNEDOR;
+using JALNEDOR.Json;
 
 public class GiftIndex : MonoBehaviour {
 

@@ -28,7 +28,7 @@ public class LocalNotificationController : MonoBehaviour
     {
         var title = AppTitleJP;
 
-        if (Language.NowLanguage == LanguageInJapan.Japanese)
+        if (Language.NowLanguage == Language.LANGUAGE.Japanese)
         {
             title = AppTitleJP;
         }
@@ -48,7 +48,7 @@ public class LocalNotificationController : MonoBehaviour
             if (time > 0)
             {
                 var message = string.Empty;
-                if (Language.NowLanguage == LanguageInJapan.Japanese)
+                if (Language.NowLanguage == Language.LANGUAGE.Japanese)
                 {
                     message = Message1JP;
                 }
@@ -69,7 +69,7 @@ public class LocalNotificationController : MonoBehaviour
             if (time > 0)
             {
                 var message = string.Empty;
-                if (Language.NowLanguage == LanguageInJapan.Japanese)
+                if (Language.NowLanguage == Language.LANGUAGE.Japanese)
                 {
                     message = Message2JP;
                 }

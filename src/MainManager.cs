@@ -6,8 +6,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Firebase.Analytics;
-using CF.Ad.TapJoy;
-using Maru;
 
 /// <summary>
 /// アプリケーション全体に関わるマネージャ

@@ -283,7 +283,7 @@ public class OffLineBattleSettingManager : MonoBehaviour
 		string name = data.name;
 		// The Japanese name is used only for Japanese; every other language shows the English
 		// name.
-		if (Language.NowLanguage != Language.LanguageType.Japana)
+		if (Language.NowLanguage != Language.LANGUAGE.Japanese)
 		{
 			name = data.nameEng;
 		}

@@ -1,8 +1,6 @@
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 using System;
 using System.Collections.Generic;
-using Maru;
 using System.Linq;
 
 public class OldMainManager : MonoBehaviour
@@ -39,7 +37,7 @@ public class OldMainManager : MonoBehaviour
 		if (SaveData.CountrySelectCheck == 0)
 		{
 			// 言語初設定
-			if (Language.NowLanguage == Language.Type.Japanese)
+			if (Language.NowLanguage == Language.LANGUAGE.Japanese)
 			{
 				SaveData.CountrySelect = 3;
 			}

@@ -43,7 +43,7 @@ public class PurchaseShop : MonoBehaviour {
     this.getNum = getNum;
     this.bonusNum = bonusNum;
 
-    if (Language.NowLanguage == Language.LanguageKind.Japanese) {
+    if (Language.NowLanguage == Language.LANGUAGE.Japanese) {
       priceNumText.text = "￥" + this.priceNum.ToString();
       getNumText.text = "コイン " + this.getNum.ToString() + "枚";
       bonusNumText.text = "" + this.bonusNum.ToString() + "枚お得!";

@@ -265,7 +265,7 @@ public class RacketBase : MonoBehaviour
     /// <param name="pos">回す強さの計算用(基本ラケットの中心位置)</param>
     /// <param name="chasePosX">使われていない(回す強さは追いかける際の横軸の位置から計算する)</param>
     /// <param name="chaseMove">true = 追いかける動きをする、false = 追いかける動きをしない</param>
-    protected void RacketRotation(Vector3 pos, float chasePosX, bool chaseMove = false)
+    protected void RacketRotation(Vector3 pos, float chasePosX = 0f, bool chaseMove = false)
     {
         // 追いかける場合は元のボール位置 (追いかける動きをしない場合はラケットの中心位置)  チェック変数が何故か効いてくれないので当たり判定の位置によってこんな実装で
         if (chaseMove == false ||

@@ -36,6 +36,11 @@ public class RacketModelManager : MonoBehaviour
 
     #endregion Singleton
 
+    public enum RACKETMODEL
+    {
+        BLACK,
+    }
+
     /// <summary>
     /// ラケットのモデルデータ
     /// </summary>

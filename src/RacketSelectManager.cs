@@ -179,7 +179,7 @@ public class RacketSelectManager : MonoBehaviour
         RacketModelData racket = racketModelDatas[number];
 
         string name = racket.name;
-        if(Language.NowLanguage != Language.Japanese)
+        if(Language.NowLanguage != Language.LANGUAGE.Japanese)
             name = racket.nameEng;
 
         TextWrite(name, racket.power, racket.spin, racket.stamina, racket.control, racket.getType
@@ -245,7 +245,7 @@ public class RacketSelectManager : MonoBehaviour
         RacketModelData racket = racketModelDatas[number];
 
         string name = racket.name;
-        if(Language.NowLanguage != Language.Japanese)
+        if(Language.NowLanguage != Language.LANGUAGE.Japanese)
             name = racket.nameEng;
 
         TextWrite(name, racket.power, racket.spin, racket.stamina, racket.control, racket.getType
@@ -497,7 +497,7 @@ public class RacketSelectManager : MonoBehaviour
         RacketModelData racket = racketModelDatas[racketNumber];
 
         string name = racket.name;
-        if(Language.NowLanguage != Language.Japanese)
+        if(Language.NowLanguage != Language.LANGUAGE.Japanese)
             name = racket.nameEng;
 
         TextWrite(name, racket.power, racket.spin, racket.stamina, racket.control, racket.getType

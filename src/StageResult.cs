@@ -90,7 +90,7 @@ public class StageResult : Result
                 active = true;
             }
             this.videoCheckButton.SetActive( active );
-            if ( Language.NowLanguage == Language.Type.Japanese )
+            if ( Language.NowLanguage == Language.LANGUAGE.Japanese )
             {
                 this.needCoinText.text = "ガチャまでコイン" + ( object ) num + "枚です!";
             }

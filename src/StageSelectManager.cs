@@ -1,4 +1,3 @@
-using Stores;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -254,7 +253,7 @@ public class StageSelectManager : MonoBehaviour
             setObj.transform.localScale = new Vector3(1, 1, 1);
             try
             {
-                setObj.SelectNodeSet(this, stageMsts[_i].stageID, stageMsts[_i].stageType, stageMsts[_i].stageNumber, stageMsts[_i].enemyNumber,
+                setObj.SelectNodeSet(this, stageMsts[_i].stageID, (int)stageMsts[_i].stageType, stageMsts[_i].stageNumber, stageMsts[_i].enemyNumber,
                 stageMsts[_i].score, stageMsts[_i].set, stageMsts[_i].trainingLevel, stageMsts[_i].trainingTime, openCheck);
                 stageSelectNodes.Add(setObj);
                 setObj.gameObject.SetActive(true);

@@ -195,7 +195,7 @@ public class TitleManager : MonoBehaviour
     /// </summary>
     void ButtonTextChenge()
     {
-        if (Language.NowLanguage == Language.LANGUAGE.JPN)
+        if (Language.NowLanguage == Language.LANGUAGE.Japanese)
         {
 
             stageButtonText.text = ServerSave.StageNameJPN;

@@ -8,7 +8,7 @@ namespace JALNEDOR {
     /// <summary>
     /// 通常対戦結果保存
     /// </summary>
-    public static void InsertGameNormal(int enemy_id, int player_id, string set_point, int result, int play_time, int sub_int, string sub_string, System.Action<JALNEDOR.Json.JsonBase> success = null, System.Action failure = null) {
+    public static void InsertGameNormal(int enemy_id, int player_id, string set_point, int result, int play_time, int sub_int = 0, string sub_string = "", System.Action<JALNEDOR.Json.JsonBase> success = null, System.Action failure = null) {
       new JALNEDOR.Json.JsonController<JALNEDOR.Json.JsonBase>(JALNEDOR.Url.GameHistory("InsertGameNormal"), 
         success, failure,
         new object[] {
@@ -29,7 +29,7 @@ namespace JALNEDOR {
     /// <summary>
     /// チャレンジ対戦結果保存
     /// </summary>
-    public static void InsertGameChallenge(int gimmick_number, int gimmick_level, int player_id, string set_point, int result, int play_time, int sub_int, string sub_string, System.Action<JALNEDOR.Json.JsonBase> success = null, System.Action failure = null) {
+    public static void InsertGameChallenge(int gimmick_number, int gimmick_level, int player_id, string set_point, int result, int play_time, int sub_int = 0, string sub_string = "", System.Action<JALNEDOR.Json.JsonBase> success = null, System.Action failure = null) {
       new JALNEDOR.Json.JsonController<JALNEDOR.Json.JsonBase>(JALNEDOR.Url.GameHistory("InsertGameChallenge"), 
         success, failure,
         new object[] {
@@ -51,7 +51,7 @@ namespace JALNEDOR {
     /// <summary>
     /// ミニトレーニング結果保存
     /// </summary>
-    public static void InsertGameTraining(int training_id, int player_id, int score, int result, int play_time, int power, int spin, int control, int stamina, int sub_int, string sub_string, System.Action<JALNEDOR.Json.JsonBase> success = null, System.Action failure = null) {
+    public static void InsertGameTraining(int training_id, int player_id, int score, int result, int play_time, int power, int spin, int control, int stamina, int sub_int = 0, string sub_string = "", System.Action<JALNEDOR.Json.JsonBase> success = null, System.Action failure = null) {
       new JALNEDOR.Json.JsonController<JALNEDOR.Json.JsonBase>(JALNEDOR.Url.GameHistory("InsertGameTraining"), 
         success, failure,
         new object[] {
@@ -76,7 +76,7 @@ namespace JALNEDOR {
     /// <summary>
     /// ステージ対戦結果保存
     /// </summary>
-    public static void InsertGameStage(int stage_number, int continue_count, int player_id, string set_point, int result, int play_time, int sub_int, string sub_string, System.Action<JALNEDOR.Json.JsonBase> success = null, System.Action failure = null) {
+    public static void InsertGameStage(int stage_number, int continue_count, int player_id, string set_point, int result, int play_time, int sub_int = 0, string sub_string = "", System.Action<JALNEDOR.Json.JsonBase> success = null, System.Action failure = null) {
       new JALNEDOR.Json.JsonController<JALNEDOR.Json.JsonBase>(JALNEDOR.Url.GameHistory("InsertGameStage"), 
         success, failure,
         new object[] {
@@ -98,7 +98,7 @@ namespace JALNEDOR {
     /// <summary>
     /// フリー対戦結果保存
     /// </summary>
-    public static void InsertGameFree(int enemy_id, int player_id, string set_point, int result, int play_time, int difficult, int set_num, int sub_int, string sub_string, System.Action<JALNEDOR.Json.JsonBase> success = null, System.Action failure = null) {
+    public static void InsertGameFree(int enemy_id, int player_id, string set_point, int result, int play_time, int difficult, int set_num, int sub_int = 0, string sub_string = "", System.Action<JALNEDOR.Json.JsonBase> success = null, System.Action failure = null) {
       new JALNEDOR.Json.JsonController<JALNEDOR.Json.JsonBase>(JALNEDOR.Url.GameHistory("InsertGameFree"), 
         success, failure,
         new object[] {
@@ -121,7 +121,7 @@ namespace JALNEDOR {
     /// <summary>
     /// オフライン対戦結果保存
     /// </summary>
-    public static void InsertGameOffLine(int player1, int player2, string set_point, int result, int play_time, int battle_count, int set_num, int sub_int, string sub_string, System.Action<JALNEDOR.Json.JsonBase> success = null, System.Action failure = null) {
+    public static void InsertGameOffLine(int player1, int player2, string set_point, int result, int play_time, int battle_count, int set_num, int sub_int = 0, string sub_string = "", System.Action<JALNEDOR.Json.JsonBase> success = null, System.Action failure = null) {
       new JALNEDOR.Json.JsonController<JALNEDOR.Json.JsonBase>(JALNEDOR.Url.GameHistory("InsertGameOffLine"), 
         success, failure,
         new object[] {
@@ -144,7 +144,7 @@ namespace JALNEDOR {
     /// <summary>
     /// コイン使用時履歴保存
     /// </summary>
-    public static void InsertDiamondUse(string type_name, int type_id, int use_num, int rest_num, int sub_int, string sub_string, System.Action<JALNEDOR.Json.JsonBase> success = null, System.Action failure = null) {
+    public static void InsertDiamondUse(string type_name, int type_id, int use_num, int rest_num, int sub_int = 0, string sub_string = "", System.Action<JALNEDOR.Json.JsonBase> success = null, System.Action failure = null) {
       new JALNEDOR.Json.JsonController<JALNEDOR.Json.JsonBase>(JALNEDOR.Url.GameHistory("InsertDiamondUse"), 
         success, failure,
         new object[] {
@@ -164,7 +164,7 @@ namespace JALNEDOR {
     /// <summary>
     /// ガチャ使用時履歴保存
     /// </summary>
-    public static void InsertGacha(int racket_id, int racket_level, int gacha_count, int rest_num, string scene_name, string language, int sub_int, string sub_string, System.Action<JALNEDOR.Json.JsonBase> success = null, System.Action failure = null) {
+    public static void InsertGacha(int racket_id, int racket_level, int gacha_count, int rest_num, string scene_name, string language, int sub_int = 0, string sub_string = "", System.Action<JALNEDOR.Json.JsonBase> success = null, System.Action failure = null) {
       new JALNEDOR.Json.JsonController<JALNEDOR.Json.JsonBase>(JALNEDOR.Url.GameHistory("InsertGacha"), 
         success, failure,
         new object[] {
@@ -185,7 +185,7 @@ namespace JALNEDOR {
     /// <summary>
     /// 動画視聴履歴保存
     /// </summary>
-    public static void InsertVideo(string type_name, int type_id, int get_type, int get_num, int play_level, int play_count, int sub_int, string sub_string, System.Action<JALNEDOR.Json.JsonBase> success = null, System.Action failure = null) {
+    public static void InsertVideo(string type_name, int type_id, int get_type, int get_num, int play_level = 0, int play_count = 0, int sub_int = 0, string sub_string = "", System.Action<JALNEDOR.Json.JsonBase> success = null, System.Action failure = null) {
       new JALNEDOR.Json.JsonController<JALNEDOR.Json.JsonBase>(JALNEDOR.Url.GameHistory("InsertVideo"), 
         success, failure,
         new object[] {

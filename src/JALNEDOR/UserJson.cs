@@ -1,0 +1,10 @@
+using JALNEDOR.Json;
+
+namespace JALNEDOR
+{
+    [System.Serializable]
+    public class UserJson : JsonBase
+    {
+        public UserDto user;
+    }
+}

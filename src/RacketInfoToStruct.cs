@@ -1,0 +1,7 @@
+public class RacketInfoToStruct
+{
+    public static class UnlockType
+    {
+        public const int NORMAL = 0;
+    }
+}
