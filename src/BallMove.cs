@@ -453,7 +453,6 @@ public class BallMove : BallBase
         {
             return;
         }
-        judge.gameObject.SetActive(true);
         judge.JudgeAnim(judgeKind);
     }
 }

@@ -9,7 +9,7 @@ using UnityEngine;
 public class CoinEmergenceSet
 {
     public CoinHit CoinHit;                     // コインのプレハブ
-    public CoinHit coinObje;                    // 得点で出たコイン（1枚だけ）
+    [System.NonSerialized] public CoinHit coinObje;     // 得点で出たコイン（1枚だけ）
     public bool player1SpaceEmergence;          // プレイヤー1の側にも出す
     [SerializeField] private int videoCoin = 10;
     private int coinGetCount;

@@ -137,7 +137,7 @@ public class GachaManager : MonoBehaviour
         {
             RacketLevelUp(racketRoom, racketID);
         }
-        //ガチャの価格分をコイン数に加算
+        //ガチャの価格分をコイン数から減算
         SaveData.CoinCount -= ServerSave.GachaPrice;
         
         gachaAnimation.SetActive(true);

@@ -13,6 +13,7 @@ public class Judge : MonoBehaviour {
 	}
 	//ジャッジの表示
 	public void JudgeAnim(BallJugle judge) {
+		gameObject.SetActive(true);
 		switch(judge) {
 			case BallJugle.Out:
 				outUI.SetActive(true);

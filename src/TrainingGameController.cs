@@ -219,7 +219,7 @@ public class TrainingGameController : GameControllerBase
         switch (menu)
         {
             case TrainingMenu.Break://ブレイクショット時
-                if (!StageGame && IsDebug)
+                if (!StageGame && !UseContinueCheck)
                 {
                     DebugTrainingSet(trainingCheck.breakTime, trainingCheck.BreakeClearScore);
                 }
@@ -227,7 +227,7 @@ public class TrainingGameController : GameControllerBase
                 trainingCheck.BreakObjeSet();//ブレイクショット用のオブジェクトを設定
                 break;
             case TrainingMenu.Snipeing://スナイピング
-                if (!StageGame && IsDebug)
+                if (!StageGame && !UseContinueCheck)
                 {
                     DebugTrainingSet(trainingCheck.snipeingTime, trainingCheck.SnipeingClearScore);
                 }
@@ -240,7 +240,7 @@ public class TrainingGameController : GameControllerBase
                 boundMark.GetComponent<Rigidbody>().isKinematic = true;
                 break;
             case TrainingMenu.Spin://スピン
-                if (!StageGame && IsDebug)
+                if (!StageGame && !UseContinueCheck)
                 {
                     DebugTrainingSet(trainingCheck.spinTime, trainingCheck.SpinClearScore);
                 }
@@ -248,7 +248,7 @@ public class TrainingGameController : GameControllerBase
                 break;
             case TrainingMenu.Rally://連携ラリー
                               //時間のデバッグ用
-                if (!StageGame && IsDebug)
+                if (!StageGame && !UseContinueCheck)
                 {
                     DebugTrainingSet(trainingCheck.rallyTime, trainingCheck.RallyClearScore);
                 }
@@ -302,7 +302,7 @@ public class TrainingGameController : GameControllerBase
             timeText.text = time.ToString();
 
             // Outside the tutorial the count starts only after the stage contents are shown in
-            // stage mode, or straight away in debug. In neither case nothing starts here.
+            // stage mode, otherwise straight away.
             StageMst.TrainingStageCheck = true;
 
             startCount.SetActive(false);//スタートカウントを非表示
@@ -313,7 +313,7 @@ public class TrainingGameController : GameControllerBase
                     CountCheck();
                 });
             }
-            else if (IsDebug)
+            else
             {
                 //スタートカウント
                 CountCheck();
@@ -995,10 +995,14 @@ public class TrainingGameController : GameControllerBase
     /// <param name="times"></param>
     private void DebugTrainingSet(int[] times, int[] scores)
     {
-        trainingLevel = debugTrainingLevel;
-        // The debug level is used as an index into both arrays, so it must be inside their bounds.
-        MaxTime = times[debugTrainingLevel];
-        ClearCount = scores[debugTrainingLevel];
+        // A drill from TrainingSelect plays at the level chosen there, in debug at the debug level.
+        if (IsDebug)
+        {
+            trainingLevel = debugTrainingLevel;
+        }
+        // The level is used as an index into both arrays, so it must be inside their bounds.
+        MaxTime = times[trainingLevel];
+        ClearCount = scores[trainingLevel];
     }
     public void DebugUIActiveChenge()
     {

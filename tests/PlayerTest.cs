@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -21,6 +22,31 @@ public abstract class PlayerTest : IDisposable
     protected static string Run(params string[] commands) => string.Concat(commands.Select(Player.Command));
 
     protected static string Scene => SceneManager.GetActiveScene().name;
+
+    /// <summary>Quits the game as the player's quit does (saving PlayerPrefs) and starts it again.</summary>
+    protected static void Restart()
+    {
+        EngineHost.ApplicationQuit();
+        Player.Boot();
+    }
+
+    /// <summary>What the scene's serialized "Type.field" holds.</summary>
+    protected static object Held(string path)
+    {
+        string[] parts = path.Split('.');
+        Component owner = Player.Find(parts[0]);
+        FieldInfo field = null;
+        for (Type type = owner.GetType(); field == null; type = type.BaseType)
+            field = type.GetField(parts[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+        return field.GetValue(owner);
+    }
+
+    /// <summary>Whether the object that the scene's "Type.field" holds is shown.</summary>
+    protected static bool Shown(string path) => Held(path) switch
+    {
+        Component c => c.gameObject.activeInHierarchy,
+        var o => ((GameObject)o).activeInHierarchy,
+    };
 
     public void Dispose()
     {

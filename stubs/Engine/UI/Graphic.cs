@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.UI's graphics (Graphic, Text, Image), Canvas, CanvasGroup and VerticalLayoutGroup: data only.
+// Stand-in for UnityEngine.UI's graphics (Graphic, Text, Image), Canvas, CanvasGroup: data only; VerticalLayoutGroup stacks its children.
+using System.Linq;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine
@@ -37,5 +38,25 @@ namespace UnityEngine.UI
         public void SetNativeSize() { }
     }
 
-    public class VerticalLayoutGroup : UIBehaviour { }
+    [RequireComponent(typeof(RectTransform))]
+    public class VerticalLayoutGroup : UIBehaviour
+    {
+        public float spacing;
+
+        // Stacks the active children from the top edge down and fits its own height to them.
+        void LateUpdate()
+        {
+            var rows = transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).OfType<RectTransform>().ToList();
+            float height = Mathf.Max(0f, rows.Sum(r => r.sizeDelta.y * r.localScale.y + spacing) - spacing);
+            var self = (RectTransform)transform;
+            self.sizeDelta = new Vector2(self.sizeDelta.x, height);
+            float y = (1f - self.pivot.y) * height;
+            foreach (var r in rows)
+            {
+                float h = r.sizeDelta.y * r.localScale.y;
+                r.localPosition = new Vector3(r.localPosition.x, y - (1f - r.pivot.y) * h, r.localPosition.z);
+                y -= h + spacing;
+            }
+        }
+    }
 }

@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.UI's controls (Button, Toggle, Slider, Scrollbar, Dropdown, InputField, ScrollRect): values with events.
+// Stand-in for UnityEngine.UI's controls (Button, Toggle, Slider, Scrollbar, Dropdown, InputField, ScrollRect): values with events;
+// a ScrollRect moves its content with its vertical scrollbar and with a finger dragged on it.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -106,8 +107,41 @@ namespace UnityEngine.UI
         }
     }
 
+    [RequireComponent(typeof(RectTransform))]
     public class ScrollRect : UIBehaviour
     {
+        public RectTransform content;
+        public RectTransform viewport;
+        public Scrollbar verticalScrollbar;
+        public bool horizontal = true;
+        public bool vertical = true;
+        int dragFinger = -1;
+
         public void StopMovement() { }
+
+        // A finger that goes down on the scroll view (its rect in screen pixels, as on an overlay canvas) drags the content until it lifts.
+        void Update()
+        {
+            if (content == null) return;
+            foreach (Touch touch in Input.touches)
+            {
+                if (touch.phase == TouchPhase.Began && dragFinger < 0 && ((RectTransform)transform).rect.Contains(transform.InverseTransformPoint(touch.position))) dragFinger = touch.fingerId;
+                if (touch.fingerId != dragFinger) continue;
+                Vector3 delta = content.parent.InverseTransformDirection(touch.deltaPosition);
+                content.localPosition += new Vector3(horizontal ? delta.x : 0f, vertical ? delta.y : 0f, 0f);
+                if (touch.phase == TouchPhase.Ended) dragFinger = -1;
+            }
+        }
+
+        // The content's top edge sits at the viewport's top at value 1 and its bottom edge at the viewport's bottom at 0;
+        // while a finger drags the content, the scrollbar follows it.
+        void LateUpdate()
+        {
+            if (!vertical || content == null || viewport == null || verticalScrollbar == null) return;
+            float hidden = Mathf.Max(0f, content.sizeDelta.y - viewport.sizeDelta.y);
+            float atTop = viewport.sizeDelta.y / 2f - (1f - content.pivot.y) * content.sizeDelta.y;
+            if (dragFinger >= 0 && hidden > 0f) verticalScrollbar.value = 1f - (content.localPosition.y - atTop) / hidden;
+            content.localPosition = new Vector3(content.localPosition.x, atTop + (1f - verticalScrollbar.value) * hidden, content.localPosition.z);
+        }
     }
 }
