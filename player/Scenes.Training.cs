@@ -168,7 +168,8 @@ public static partial class Scenes
 
     /// <summary>
     /// The break drill's panel: a box over the far half, with its pieces hidden until it breaks. The
-    /// targets are deeper than a fixed step of a smash (about 0.1), so that the ball cannot pass them.
+    /// targets are deeper than a fixed step of a smash (about 0.1), so that the ball cannot pass them,
+    /// and their colliders start off (the drills switch them on for the player's shots only).
     /// </summary>
     static GameObject BreakPrefab()
     {
@@ -176,6 +177,7 @@ public static partial class Scenes
         prefab.AddComponent<BreakObje>();
         prefab.AddComponent<BoxCollider>();
         prefab.GetComponent<BoxCollider>().size = new Vector3(0.5f, 0.4f, 0.15f);
+        prefab.GetComponent<BoxCollider>().enabled = false;
         EngineHost.Set(prefab.GetComponent<BreakObje>(), "levelSize", new[] { 1f, 0.8f, 0.6f });
         EngineHost.Set(prefab.GetComponent<BreakObje>(), "positions", new[] { new Vector3(-0.3f, 1f, 1f), new Vector3(0f, 1f, 1f), new Vector3(0.3f, 1f, 1f) });
         Pieces(prefab);
@@ -212,6 +214,7 @@ public static partial class Scenes
         BoxCollider panelCollider = panel.gameObject.AddComponent<BoxCollider>();
         panelCollider.isTrigger = true;
         panelCollider.size = new Vector3(0.4f, 0.4f, 0.15f);
+        panelCollider.enabled = false;
         EngineHost.Set(panel, "levelSize", new[] { 1f, 0.8f, 0.6f });
         Pieces(panel.gameObject);
         SpinCheckObje spot = prefab.GetComponent<SpinCheckObje>();

@@ -234,9 +234,8 @@ public class TrainingTests : PlayerTest
     public void FailedDrillOffersTheContinue()
     {
         StartDrill(0, 2);
-        Run("wait 2.5");
         Finger.Touch(0.5f, -1.6f);
-        Run("release", "wait 30");
+        Run("wait 30", "release");
         Assert.Contains("continueDialog/needCoinText: × 50", Run("show"));
         Run("click TrainingGameController.Continue false");
         Assert.True(Shown("TrainingGameController.coinShop"));
@@ -244,9 +243,8 @@ public class TrainingTests : PlayerTest
         Run("click TrainingGameController.Continue false", "wait 2");
         Assert.Contains("clearCheckText: 4/5", Run("show"));
         Assert.Equal(10, SaveData.CoinCount);
-        Run("wait 2.5");
         Finger.Touch(0.5f, -1.6f);
-        Run("release", "wait 30", "click TrainingGameController.ContinueCancel");
+        Run("wait 30", "release", "click TrainingGameController.ContinueCancel");
         Assert.Contains("loseUI/losScoreText: 4/5", Run("show"));
         Assert.Equal("1", Posted("InsertGameTraining").Form["result"]);
     }
