@@ -89,8 +89,10 @@ public static class Player
 
     static float Number(string word) => float.Parse(word, CultureInfo.InvariantCulture);
 
+    /// <summary>A type by its full name, or a component type by its short name (Dropdown, Slider, ...).</summary>
     static Type FindType(string name) =>
         AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(t => t != null)
+        ?? typeof(Component).Assembly.GetTypes().FirstOrDefault(t => t.Name == name && typeof(Component).IsAssignableFrom(t))
         ?? throw new ArgumentException("no type " + name);
 
     /// <summary>The scene's active component of the named type.</summary>
@@ -147,7 +149,7 @@ public static class Player
         if (method.Invoke(component, args) is IEnumerator routine) ((MonoBehaviour)component).StartCoroutine(routine);
     }
 
-    /// <summary>Types a value into a field: an InputField's text, a Dropdown's value, a Toggle, a Slider, or a plain value.</summary>
+    /// <summary>Types a value into a field (or into the scene's one control of a type): an InputField's text, a Dropdown's value, a Toggle, a Slider, a Scrollbar, or a plain value.</summary>
     static void SetValue(string path, string word)
     {
         object value = Resolve(path, out object owner, out FieldInfo field);
@@ -157,6 +159,7 @@ public static class Player
             case Dropdown dropdown: dropdown.value = (int)Number(word); break;
             case Toggle toggle: toggle.isOn = (bool)Convert(word, typeof(bool)); break;
             case Slider slider: slider.value = Number(word); break;
+            case Scrollbar bar: bar.value = Number(word); break;
             default: field.SetValue(owner, Convert(word, field.FieldType)); break;
         }
     }
