@@ -59,14 +59,14 @@ public static partial class Scenes
         coin.GetComponent<SphereCollider>().radius = 0.1f;
         EngineHost.Set(controller, "coinEmergenceSet", new CoinEmergenceSet { CoinHit = coin.GetComponent<CoinHit>() });
 
-        EngineHost.Set(controller, "worldBattleStatusCheck", MatchDialog<EnemyStatusCheck>("WorldBattleStatusCheck"));
-        EngineHost.Set(controller, "cpuBattleStatusCheck", MatchDialog<EnemyStatusCheck>("CpuBattleStatusCheck"));
-        MatchDialog<StageContensCheck>();
-        MatchResult(MatchDialog<WorldTourResult>());
-        StageResult stageResult = MatchDialog<StageResult>();
+        EngineHost.Set(controller, "worldBattleStatusCheck", Dialog<EnemyStatusCheck>("WorldBattleStatusCheck"));
+        EngineHost.Set(controller, "cpuBattleStatusCheck", Dialog<EnemyStatusCheck>("CpuBattleStatusCheck"));
+        Dialog<StageContensCheck>("StageContensCheck");
+        MatchResult(Dialog<WorldTourResult>("WorldTourResult"));
+        StageResult stageResult = Dialog<StageResult>("StageResult");
         MatchResult(stageResult);
         EngineHost.Set(stageResult, "trainingSprites", new Sprite[System.Enum.GetValues(typeof(TrainingGameController.TrainingMenu)).Length]);
-        CPUBattleResult cpuResult = MatchDialog<CPUBattleResult>();
+        CPUBattleResult cpuResult = Dialog<CPUBattleResult>("CPUBattleResult");
         MatchResult(cpuResult);
         EngineHost.Set(cpuResult, "medalImages", new GameObject[3]);
         Shops();
@@ -178,13 +178,6 @@ public static partial class Scenes
         g.transform.SetParent(parent, false);
         g.SetActive(false);
         return g;
-    }
-
-    static T MatchDialog<T>(string name = null) where T : Component
-    {
-        T dialog = EngineHost.Root<T>(name);
-        dialog.gameObject.SetActive(false);
-        return dialog;
     }
 
     /// <summary>The set scores: three sets at most, and the two markers of the sets not played.</summary>
