@@ -11,7 +11,7 @@ public class BallMove : BallBase
     [SerializeField] private float gravityScale = 0.5f;         // ラケットの打つ力に合わせた重力の倍率
     [SerializeField] private float bound = 0.55f;               // 台での跳ね返り
     [SerializeField] private float netBound = 0.2f;             // ネットや台の上の物での跳ね返り
-    [SerializeField] private float downForceScale = 3f;         // downForceの効き（1ステップ毎）
+    [SerializeField] private float downForceScale = 4.5f;       // downForceの効き（1ステップ毎。スマッシュの前進回転で台に収まる強さ）
     [SerializeField] private float cutForceScale = 2f;          // cutForceの効き（1ステップ毎）
     [SerializeField] private float curveScale = 20f;            // curvePowerの効き（1ステップ毎）
     [SerializeField] private float boundCutScale = 3f;          // BoundCutPowerの効き（バウンド時）
@@ -144,7 +144,9 @@ public class BallMove : BallBase
             }
         }
 
-        if (to.y < deadHeight || Mathf.Abs(to.z) > 6f || Mathf.Abs(to.x) > 4f || flightTime > maxFlightTime)
+        // 練習で相手が返さないボールは、相手側で正しくバウンドして台の端を越えたら決まり
+        bool letGo = receiveBound > 0 && hitterIsPlayer1 && Mathf.Abs(to.z) > TableHalfLength && trainingGameController != null && trainingGameController.menu != TrainingGameController.TrainingMenu.Rally;
+        if (letGo || to.y < deadHeight || Mathf.Abs(to.z) > 6f || Mathf.Abs(to.x) > 4f || flightTime > maxFlightTime)
         {
             Dead();
         }

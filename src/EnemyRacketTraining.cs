@@ -119,8 +119,9 @@ public class EnemyRacketTraining : EnemyRacket
 
     void Hit()
     {
-        // Outside rally practice, a contact after the serve has happened is ignored.
-        if (trainingEnemy && (!rallyTraining && trainingGameController.ballServe))
+        // Outside rally practice, a contact after the serve has happened is ignored, and so is a
+        // ball whose rally is over (it would otherwise mark the next serve as done).
+        if (trainingEnemy && (!rallyTraining && trainingGameController.ballServe) || ball.noHit)
         {
             return;
         }

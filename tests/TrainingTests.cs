@@ -20,8 +20,8 @@ record Swing(float Home, float Back, float Aim = 0f, bool Early = false, float D
 /// <summary>The player's eye and finger in the Training scene.</summary>
 static class Finger
 {
-    /// <summary>Where the CPU's training balls bounce on the player's half (its aim's depth).</summary>
-    const float Bounce = -0.8f;
+    /// <summary>Where the CPU's training balls bounce on the player's half (a little past its aim).</summary>
+    const float Bounce = -0.89f;
 
     static BallMove Ball => Object.FindObjectOfType<BallMove>();
 
@@ -131,12 +131,12 @@ public class TrainingTests : PlayerTest
     /// <summary>Break: a smash at the bounce into the panel.</summary>
     static Swing BreakShot(Vector3 hit) => new Swing(-0.1f, 0.45f, Finger.Aim(hit.x, hit.z, Of<BreakObje>(hit).x, 1f, 0.45f), true);
 
-    /// <summary>Sniping: a drive aimed at an area that reaches its depth (1.12), a block short of it.</summary>
+    /// <summary>Sniping: a drive aimed at an area that reaches its depth (1.1), a block short of it.</summary>
     static Swing SnipeShot(Vector3 hit)
     {
         SnipeingObje area = Object.FindObjectOfType<SnipeingObje>();
-        if (area != null && area.transform.position.z + area.transform.localScale.z / 2f < 1.12f) return new Swing(-1.67f, 0f, Still: true);
-        return new Swing(-1.5f, 0.15f, Finger.Aim(hit.x, hit.z, Of<SnipeingObje>(hit).x, 1.12f, 0.15f));
+        if (area != null && area.transform.position.z + area.transform.localScale.z / 2f < 1.1f) return new Swing(-1.67f, 0f, Still: true);
+        return new Swing(-1.5f, 0.15f, Finger.Aim(hit.x, hit.z, Of<SnipeingObje>(hit).x, 1.1f, 0.15f));
     }
 
     /// <summary>Spin: a smash at the bounce past the block's side into the panel.</summary>
