@@ -12,26 +12,6 @@ public class MatchTests : PlayerTest
 {
     int playerHits, rallyEnds, calls;
 
-    /// <summary>The screen point whose ray lands on the play plane at (x, z).</summary>
-    static Vector2 ScreenPoint(Camera camera, float x, float z)
-    {
-        Vector3 Hit(Vector2 s)
-        {
-            Physics.Raycast(camera.ScreenPointToRay(s), out RaycastHit hit, Mathf.Infinity, 1 << Scenes.FingerPlaneLayer);
-            return hit.point;
-        }
-        var s = new Vector2(540f, 960f);
-        for (int i = 0; i < 20; i++)
-        {
-            Vector3 h = Hit(s), hx = Hit(s + new Vector2(5f, 0f)), hy = Hit(s + new Vector2(0f, 5f));
-            float a = (hx.x - h.x) / 5f, b = (hy.x - h.x) / 5f, c = (hx.z - h.z) / 5f, d = (hy.z - h.z) / 5f;
-            float ex = x - h.x, ez = z - h.z, det = a * d - b * c;
-            if (Mathf.Abs(ex) + Mathf.Abs(ez) < 0.003f || det == 0f) break;
-            s += new Vector2((d * ex - b * ez) / det, (-c * ex + a * ez) / det);
-        }
-        return s;
-    }
-
     /// <summary>
     /// Moves the finger a frame at a time for up to the given seconds or until done: it serves with a
     /// forward swing drawn to the side, and returns the CPU's balls with a forward swing through them.
@@ -82,8 +62,6 @@ public class MatchTests : PlayerTest
     }
 
     static bool Ended() => GameControllerBase.gameEnd;
-
-    static Post Posted(string action) => GameServer.Server.Data.Posts.FindLast(p => p.Path.EndsWith("/" + action));
 
     [Fact]
     public void WorldTourWinMovesRankingUpAndSendsResult()

@@ -38,28 +38,6 @@ public class OffLineTests : PlayerTest
         return viewPort.Cast<Transform>().First(node => node.gameObject.activeSelf && Mathf.Abs(node.localPosition.y + viewPort.localPosition.y) < 1f).name;
     }
 
-    static Post Posted(string action) => GameServer.Server.Data.Posts.FindLast(p => p.Path.EndsWith("/" + action));
-
-    /// <summary>The screen point whose ray through the camera lands on the finger plane at (x, z).</summary>
-    static Vector2 ScreenPoint(Camera camera, float x, float z)
-    {
-        Vector3 Hit(Vector2 s)
-        {
-            Physics.Raycast(camera.ScreenPointToRay(s), out RaycastHit hit, Mathf.Infinity, 1 << Scenes.FingerPlaneLayer);
-            return hit.point;
-        }
-        var s = new Vector2(540f, (camera.rect.y + camera.rect.height / 2f) * 1920f);
-        for (int i = 0; i < 20; i++)
-        {
-            Vector3 h = Hit(s), hx = Hit(s + new Vector2(5f, 0f)), hy = Hit(s + new Vector2(0f, 5f));
-            float a = (hx.x - h.x) / 5f, b = (hy.x - h.x) / 5f, c = (hx.z - h.z) / 5f, d = (hy.z - h.z) / 5f;
-            float ex = x - h.x, ez = z - h.z, det = a * d - b * c;
-            if (Mathf.Abs(ex) + Mathf.Abs(ez) < 0.003f || det == 0f) break;
-            s += new Vector2((d * ex - b * ez) / det, (-c * ex + a * ez) / det);
-        }
-        return s;
-    }
-
     /// <summary>For each point, the players who hit the ball (1, 2) in order; and how often the score board slid in.</summary>
     readonly List<List<int>> hits = new List<List<int>> { new List<int>() };
     int slides;

@@ -151,8 +151,6 @@ public class TrainingTests : PlayerTest
 
     static bool Ended() => GameControllerBase.gameEnd;
 
-    static GameServer.Post Posted(string action) => GameServer.Server.Data.Posts.FindLast(p => p.Path.EndsWith("/" + action));
-
     /// <summary>Opens TrainingSelect, turns to the drill's page, picks the level and starts.</summary>
     static string StartDrill(int page, int level)
     {
