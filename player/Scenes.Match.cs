@@ -16,11 +16,7 @@ public static partial class Scenes
     static void Game()
     {
         PlayGameController controller = EngineHost.Root<PlayGameController>();
-        Transform stage = new GameObject("stage").transform;
-        EngineHost.Set(controller, "stage", stage);
-        MatchBox("Net", stage, new Vector3(0f, 0.836f, 0f), new Vector3(1.83f, 0.1525f, 0.02f)).tag = "Net";
-        MatchGimmicks(stage);
-        MatchBox("Floor", null, new Vector3(0f, -0.05f, 0f), new Vector3(20f, 0.1f, 20f)).layer = FingerPlaneLayer;
+        Transform stage = MatchTable(controller);
 
         var ball = new GameObject("Ball", typeof(SphereCollider), typeof(BallMove)) { tag = "Ball" };
         ball.GetComponent<SphereCollider>().radius = BallBase.BallRadius;
@@ -192,5 +188,16 @@ public static partial class Scenes
     }
 
     /// <summary>The challenge select: a gimmick and its level, then the match.</summary>
+    /// <summary>The controller's stage (the net and the gimmick list of tables) and the floor the finger's ray lands on.</summary>
+    static Transform MatchTable(Component controller)
+    {
+        Transform stage = new GameObject("stage").transform;
+        EngineHost.Set(controller, "stage", stage);
+        MatchBox("Net", stage, new Vector3(0f, 0.836f, 0f), new Vector3(1.83f, 0.1525f, 0.02f)).tag = "Net";
+        MatchGimmicks(stage);
+        MatchBox("Floor", null, new Vector3(0f, -0.05f, 0f), new Vector3(20f, 0.1f, 20f)).layer = FingerPlaneLayer;
+        return stage;
+    }
+
     static void ChallengeSelect() => EngineHost.Root<ChallengeSelectManager>();
 }

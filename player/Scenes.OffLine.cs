@@ -77,11 +77,7 @@ public static partial class Scenes
     static void OffLineBattle()
     {
         OffLineGameController controller = EngineHost.Root<OffLineGameController>();
-        Transform stage = new GameObject("stage").transform;
-        EngineHost.Set(controller, "stage", stage);
-        MatchBox("Net", stage, new Vector3(0f, 0.836f, 0f), new Vector3(1.83f, 0.1525f, 0.02f)).tag = "Net";
-        MatchGimmicks(stage);
-        MatchBox("Floor", null, new Vector3(0f, -0.05f, 0f), new Vector3(20f, 0.1f, 20f)).layer = FingerPlaneLayer;
+        Transform stage = MatchTable(controller);
 
         var ball = new GameObject("Ball", typeof(SphereCollider), typeof(Rigidbody), typeof(TrailRenderer), typeof(BallMove)) { tag = "Ball" };
         ball.GetComponent<SphereCollider>().radius = BallBase.BallRadius;
