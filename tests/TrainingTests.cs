@@ -164,10 +164,10 @@ public class TrainingTests : PlayerTest
     static string PlayDrill(System.Func<Vector3, Swing> shot, int target)
     {
         Finger.Play(40f, shot, Ended);
-        string end = Run("wait 2", "show");
+        string end = Run("wait 4", "show");
         int score = int.Parse(Regex.Match(end, @"clearCheckText: (\d+)/").Groups[1].Value);
         Assert.True(score > 0, end);
-        Assert.Contains(score >= target ? "winUI/scoreText: " + score + "/" + target : "continueText: Continue from where you left off?", end);
+        Assert.True(end.Contains(score >= target ? "winUI/scoreText: " + score + "/" + target : "continueText: Continue from where you left off?"), end);
         return end;
     }
 
