@@ -54,6 +54,8 @@ public static partial class Scenes
         coin.GetComponent<SphereCollider>().isTrigger = true;
         coin.GetComponent<SphereCollider>().radius = 0.1f;
         EngineHost.Set(controller, "coinEmergenceSet", new CoinEmergenceSet { CoinHit = coin.GetComponent<CoinHit>() });
+        // The video continue shows only when ContinueCheck's roll passes.
+        EngineHost.Set(controller, "continueVideoButton", MatchHidden("continueVideoButton", controller.transform));
 
         EngineHost.Set(controller, "worldBattleStatusCheck", Dialog<EnemyStatusCheck>("WorldBattleStatusCheck"));
         EngineHost.Set(controller, "cpuBattleStatusCheck", Dialog<EnemyStatusCheck>("CpuBattleStatusCheck"));

@@ -64,13 +64,17 @@ public static partial class Scenes
         EngineHost.Root<SettingManager>();
         EngineHost.Root<LoginBonusManager>().giftSpriteList.Add(null);
         EngineHost.Root<GiftWinodw>();
-        EngineHost.Root<ContactManager>();
+        ContactManager contact = EngineHost.Root<ContactManager>();
+        Dropdown category = Child<Dropdown>("categoryDropdown", contact.gameObject);
+        category.onValueChanged.AddListener(_ => contact.CategoryChange());
+        EngineHost.Set(contact, "categoryDropdown", category);
         // The grip sliders run from 0 to 10.
         RacketModelPosSet grip = EngineHost.Root<RacketModelPosSet>();
-        foreach (string slider in new[] { "posXSlider", "posYSlider" })
+        foreach (var (slider, set) in new (string, Action<Slider>)[] { ("posXSlider", grip.RacketGripPosXSet), ("posYSlider", grip.RacketGripPosYSet) })
         {
             Slider s = Child<Slider>(slider, grip.gameObject);
             s.maxValue = 10;
+            s.onValueChanged.AddListener(_ => set(s));
             EngineHost.Set(grip, slider, s);
         }
         EngineHost.Root<LifeManager>();

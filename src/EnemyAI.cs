@@ -187,15 +187,16 @@ public class EnemyAI : MonoBehaviour
 
     /// <summary>
     /// The x from which the CPU serves: low levels anywhere near the centre, from level 4 on the
-    /// side away from the player.
+    /// side away from the player; within the edges a gimmick gives (AimSidechange).
     /// </summary>
     public float ServeMovePosX(Vector3 playerPos)
     {
+        float x = Random.Range(-0.3f, 0.3f);
         if (para != null && para.level >= 4)
         {
-            return Mathf.Clamp(-playerPos.x, -0.4f, 0.4f);
+            x = Mathf.Clamp(-playerPos.x, -0.4f, 0.4f);
         }
-        return Random.Range(-0.3f, 0.3f);
+        return aimSidechange ? Mathf.Clamp(x, -aimSidePositionLeft, aimSidePositionRight) : x;
     }
 
     private EnemyStyle StyleSelect(int rallyCount, int nonSmashCount, Vector3 aimPos, Vector3 ownPos)

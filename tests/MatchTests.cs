@@ -121,7 +121,10 @@ public class MatchTests : PlayerTest
     [Fact]
     public void LostStageWithoutCoinsOpensCoinShopAndCancelShowsLoss()
     {
+        GameServer.Server.Data.Setting(11).int3 = -1;
+        Restart();
         LoseStageOne();
+        Assert.False(Shown("PlayGameController.continueVideoButton"));
 
         Run("click PlayGameController.Continue false");
         Assert.Contains("coinShopDialog/purchaseShopButtonOriginal(Clone)/priceNumText", Run("show"));
@@ -156,7 +159,7 @@ public class MatchTests : PlayerTest
     public void ChallengeWithEachGimmickStartsAndEnds(int gimmick)
     {
         Run("wait 3", "click TitleManager.ChallengeSelectButton", "wait 3",
-            "click ChallengeSelectManager.GimmickSelect " + gimmick, "click ChallengeSelectManager.BattleStartButton", "wait 4");
+            "click ChallengeSelectManager.GimmickSelect " + gimmick, "click ChallengeSelectManager.LevelSelect 3", "click ChallengeSelectManager.BattleStartButton", "wait 4");
         string name = ((ChallengeSelectManager.GimmickType)gimmick).ToString();
         Assert.Contains("nameText:  : " + name, Run("show"));
         Run("click EnemyStatusCheck.EndAction");
@@ -178,6 +181,9 @@ public class MatchTests : PlayerTest
         Run("click PlayGameController.VideoCheck", "click EnemyStatusCheck.EndAction");
         Assert.Equal(10, Object.FindObjectsOfType<CoinHit>().Length);
         Play(600f, () => SaveData.CoinCount > 0);
-        Assert.Contains("CoinCount/uILabel: 1", Run("show"));
+        // One touch of the ball can take two coins side by side; the pause stops the ball while the count catches up.
+        string shown = Run("click PlayGameController.ForcedPauseButton", "wait 1", "show");
+        Assert.True(SaveData.CoinCount > 0);
+        Assert.Contains("CoinCount/uILabel: " + SaveData.CoinCount, shown);
     }
 }

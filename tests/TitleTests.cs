@@ -73,7 +73,6 @@ public class TitleTests : PlayerTest
             "click SettingManager.LifeNotificationCheck",
             "click SettingManager.LoginBonusNotificationCheck",
             "set RacketModelPosSet.posXSlider 5",
-            "click RacketModelPosSet.RacketGripPosXSet RacketModelPosSet.posXSlider",
             "click RacketModelPosSet.SaveModelPos");
         Assert.Contains("TitleManager/stageButtonText: ステージ", Run("click TitleManager.LanguageChenge 0", "show"));
         Restart();
@@ -85,6 +84,7 @@ public class TitleTests : PlayerTest
         Assert.True(Shown("SettingManager.languageJpnCheck"));
         Assert.True(SoundManager.Mute.Bgm && SoundManager.Mute.Se);
         Assert.Equal(5f, ((Slider)Held("RacketModelPosSet.posXSlider")).value, 3);
+        Assert.Equal(0.05f, SaveData.RacketGripPosX, 3);
     }
 
     [Fact]
@@ -129,11 +129,14 @@ public class TitleTests : PlayerTest
     {
         Run("wait 3",
             "click ContactManager.Open",
+            "set ContactManager.categoryDropdown 1",
             "set ContactManager.mailAddressInput me@example.com",
             "click ContactManager.Send");
 
         Post post = Assert.Single(Server.Data.Posts, p => p.Path == "/FeedBack/Insert");
         Assert.Equal(("me@example.com", SaveData.GenerateId), (post.Form["mail"], post.Form["generate_id"]));
+        Assert.Equal("Item not received", post.Form["category"]);
+        Assert.StartsWith("Please input the item", post.Form["message"]);
     }
 
     [Fact]

@@ -307,7 +307,11 @@ public class TrainingTests : PlayerTest
         Assert.Contains("coinGetText: I got 5 coins", step1);
         Run("wait 6");
         Assert.False(NextShown());
+        // The demo is closed while its ball flies: the CPU serves again.
+        var ball = Object.FindObjectOfType<BallMove>();
+        for (int i = 0; i < 100 && !(ball.play && !ball.rallyEnd); i++) Run("wait 0.05");
         Practise(1, () => NextButton.color != Color.white);
+        Assert.NotEqual(Color.white, NextButton.color);
         Run("click TutorialCheck.TutorialNextSkip", "wait 2");
         Assert.Contains("demoText: Swing hard to smash", Run("show"));
         Assert.Equal(10, SaveData.CoinCount);
