@@ -144,7 +144,8 @@ public static class Player
         int dot = target.LastIndexOf('.');
         Component component = Find(target.Substring(0, dot));
         MethodInfo method = component.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
-            .First(m => m.Name == target.Substring(dot + 1) && m.GetParameters().Length == (arg == null ? 0 : 1));
+            .FirstOrDefault(m => m.Name == target.Substring(dot + 1) && m.GetParameters().Length == (arg == null ? 0 : 1))
+            ?? throw new ArgumentException("no public method " + target);
         object[] args = arg == null ? new object[0] : new[] { Convert(arg, method.GetParameters()[0].ParameterType) };
         if (method.Invoke(component, args) is IEnumerator routine) ((MonoBehaviour)component).StartCoroutine(routine);
     }

@@ -231,10 +231,13 @@ public class TrainingTests : PlayerTest
     [Fact]
     public void FailedDrillOffersTheContinue()
     {
+        GameServer.Server.Data.Setting(11).int3 = -1;
+        Restart();
         StartDrill(0, 2);
         Finger.Touch(0.5f, -1.6f);
         Run("wait 30", "release");
         Assert.Contains("continueDialog/needCoinText: × 50", Run("show"));
+        Assert.False(Shown("TrainingGameController.continueVideoButton"));
         Run("click TrainingGameController.Continue false");
         Assert.True(Shown("TrainingGameController.coinShop"));
         SaveData.CoinCount = 60;
