@@ -248,7 +248,7 @@ public class BallMove : BallBase
         velocity = Vector3.zero;
         rotateSpeed = Vector3.zero;
         TrailSet(false, 0f, 1);
-        // 練習では相手は毎回狙って打ち出す: a ball put back starts a new serve
+        // 練習では相手は毎回狙って打ち出す (a ball put back starts a new serve)
         if (trainingGameController != null)
         {
             trainingGameController.Serve = true;

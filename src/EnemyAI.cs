@@ -191,11 +191,7 @@ public class EnemyAI : MonoBehaviour
     /// </summary>
     public float ServeMovePosX(Vector3 playerPos)
     {
-        float x = Random.Range(-0.3f, 0.3f);
-        if (para != null && para.level >= 4)
-        {
-            x = Mathf.Clamp(-playerPos.x, -0.4f, 0.4f);
-        }
+        float x = para != null && para.level >= 4 ? Mathf.Clamp(-playerPos.x, -0.4f, 0.4f) : Random.Range(-0.3f, 0.3f);
         return aimSidechange ? Mathf.Clamp(x, -aimSidePositionLeft, aimSidePositionRight) : x;
     }
 
