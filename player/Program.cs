@@ -69,6 +69,8 @@ public static class Player
                 break;
             case "release": Input.SetTouches(); EngineHost.Step(); break;
             case "back": Input.PressKey(KeyCode.Escape); EngineHost.Step(); break;
+            case "pause": EngineHost.ApplicationPause(true); EngineHost.Step(); break;
+            case "resume": EngineHost.ApplicationPause(false); EngineHost.Step(); break;
             case "show": return Show();
             case "quit": Application.Quit(); break;
             default: throw new ArgumentException("unknown command " + words[0]);

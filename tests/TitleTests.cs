@@ -19,6 +19,27 @@ public class TitleTests : PlayerTest
     }
 
     [Fact]
+    public void BackgroundSchedulesTheRemindersAndComingBackCancelsThem()
+    {
+        SaveData.LifeCount = 2;
+        SaveData.LifeMoveTime = System.DateTime.Now.AddSeconds(-300).ToString();
+        SaveData.TutorialPlay = 1;
+        Restart();
+        Run("wait 3", "pause");
+        string[] both = JALNEDOR.LocalNotification.Scheduled.ToArray();
+        Run("resume");
+        bool cancelled = JALNEDOR.LocalNotification.Scheduled.Count == 0;
+        Run("click SettingManager.LifeNotificationCheck", "pause");
+
+        int toMidnight = (int)(System.DateTime.Today.AddDays(1) - System.DateTime.Now).TotalSeconds;
+        Assert.Matches(@"^1 in 3[23]\d\ds: .* / Life has recovered!!$", both[0]);
+        Assert.InRange(int.Parse(both[1].Split(' ')[2].TrimEnd(':', 's')), toMidnight - 10, toMidnight);
+        Assert.EndsWith("login bonus!!", both[1]);
+        Assert.True(cancelled);
+        Assert.Matches(@"^1 in \d+s: .* / .*login bonus!!$", Assert.Single(JALNEDOR.LocalNotification.Scheduled));
+    }
+
+    [Fact]
     public void ServerSettingsShowOnTitle()
     {
         GeneralRow names = Server.Data.Setting(8);
