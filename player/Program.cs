@@ -116,7 +116,7 @@ public static class Player
     }
 
     /// <summary>"Type.field[.member...]": the value that a serialized reference holds.</summary>
-    static object Resolve(string path, out object owner, out FieldInfo field)
+    public static object Resolve(string path, out object owner, out FieldInfo field)
     {
         string[] parts = path.Split('.');
         object value = Find(parts[0]);

@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -31,15 +30,7 @@ public abstract class PlayerTest : IDisposable
     }
 
     /// <summary>What the scene's serialized "Type.field" holds.</summary>
-    protected static object Held(string path)
-    {
-        string[] parts = path.Split('.');
-        Component owner = Player.Find(parts[0]);
-        FieldInfo field = null;
-        for (Type type = owner.GetType(); field == null; type = type.BaseType)
-            field = type.GetField(parts[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-        return field.GetValue(owner);
-    }
+    protected static object Held(string path) => Player.Resolve(path, out _, out _);
 
     /// <summary>Whether the object that the scene's "Type.field" holds is shown.</summary>
     protected static bool Shown(string path) => Held(path) switch
