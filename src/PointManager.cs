@@ -104,19 +104,25 @@ public class PointManager : PointManagerBase
         playerScore = winSetPoint - 1;
         enemyScore = winSetPoint - 1;
 
-        // Only one-set and three-set matches rebuild the history. With three sets, each side is
-        // given one set so the next set decides. Any other count keeps the existing lists.
+        // The history is rebuilt. With more than one set, each side is given SetCount/2 sets, one
+        // short of a majority, so the next set decides: one each of three, two each of five.
         if (SetCount == 1)
         {
             playerPointList = new List<int>();
             enemyPointList = new List<int>();
             setCountList = new List<bool>();
         }
-        else if (SetCount == 3)
+        else
         {
-            playerPointList = new List<int> { WinSetPoint, 0 };
-            enemyPointList = new List<int> { 0, WinSetPoint };
-            setCountList = new List<bool>() { true, false };
+            playerPointList = new List<int>();
+            enemyPointList = new List<int>();
+            setCountList = new List<bool>();
+            for (int count = 0; count < SetCount / 2; count++)
+            {
+                playerPointList.AddRange(new[] { WinSetPoint, 0 });
+                enemyPointList.AddRange(new[] { 0, WinSetPoint });
+                setCountList.AddRange(new[] { true, false });
+            }
         }
 
         int player = 0;

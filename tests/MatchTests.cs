@@ -91,14 +91,15 @@ public class MatchTests : PlayerTest
         Assert.Equal(rallyEnds, calls);
     }
 
-    /// <summary>Stage 1 (3 points, one set) lost without returning a ball: the continue dialog.</summary>
-    void LoseStageOne()
+    /// <summary>Stage 1 (3 points, one set unless the set count field says more) lost without returning a ball: the continue dialog.</summary>
+    void LoseStageOne(string sets = null)
     {
         Run("wait 3", "click TitleManager.StageSelectButton", "wait 3", "click StageSelectManager.BattleStartButton", "wait 3");
         Assert.Contains("StageContensCheck/scoreText: 3", Run("show"));
+        if (sets != null) Run("set PointManager.setCountInputField " + sets, "click PointManager.SetCountChenge");
         Run("click StageContensCheck.EndAction", "wait 1");
         var game = Object.FindObjectOfType<PlayGameController>();
-        Play(120f, () => game.Pause, returns: false);
+        Play(400f, () => game.Pause, returns: false);
         Assert.True(Shown("PointManager.continueDialog"));
     }
 
@@ -116,6 +117,18 @@ public class MatchTests : PlayerTest
         Assert.False(Shown("PointManager.continueDialog"));
         Play(60f, () => rallyEnds > 0);
         Assert.Equal(1, rallyEnds);
+    }
+
+    [Fact]
+    public void LostFiveSetStageGoesOnToADecidingSet()
+    {
+        SaveData.CoinCount = 60;
+        LoseStageOne("5");
+
+        Run("click PlayGameController.Continue false", "wait 1");
+        string shown = Run("show");
+        Assert.Contains("PointManager/playerSetCount: 2", shown);
+        Assert.Contains("PointManager/enemySetCount: 2", shown);
     }
 
     [Fact]
