@@ -330,7 +330,8 @@ public class PlayerRacket : RacketBase
         addPower = new Vector3(difference.x * mathfPower, 0, (Mathf.Abs(difference.z) + Mathf.Abs(difference.x) * 2f) * mathfPower);
 
         // A forward swing moves the collider center back 0.85 and stretches collidePosition by
-        // 1.7, once per swing; the flag stops the offset from stacking.
+        // 1.7, once per swing; the flag stops the offset from stacking, and once the swing stops
+        // it is cleared as the one restore starts.
         if (difference.z > 0)
         {
             if (!collideSizeChenge)
@@ -344,6 +345,7 @@ public class PlayerRacket : RacketBase
         {
             if (collideSizeChenge)
             {
+                collideSizeChenge = false;
                 StartCoroutine(CollideBackSize(lagTime));
             }
         }

@@ -147,6 +147,22 @@ public class MatchTests : PlayerTest
     }
 
     [Fact]
+    public void AServeSoonAfterASwingPastTheBallMeetsIt()
+    {
+        Run("wait 3", "click TitleManager.RankingButton", "wait 3", "click RankingManager.BattleStart", "wait 4", "click EnemyStatusCheck.EndAction");
+        var game = Object.FindObjectOfType<PlayGameController>();
+        Camera camera = Object.FindObjectOfType<CameraMove>().GetMainCamera;
+        string Touch(float x, float z) => string.Format(CultureInfo.InvariantCulture, "touch {0:0} {1:0}", ScreenPoint(camera, x, z).x, ScreenPoint(camera, x, z).y);
+        while (game.serveInterval || game.Pause) Run(Touch(0.8f, -1.9f));
+
+        // A swing beside the ball, a third of a second still, then one jump of the finger past the ball.
+        Run(Touch(0.8f, -1.7f), Touch(0.8f, -1.5f));
+        for (int i = 0; i < 20; i++) Run(Touch(0.8f, -1.5f));
+        Run(Touch(0f, -0.9f), "wait 0.2", "release");
+        Assert.True(Object.FindObjectOfType<BallMove>().play);
+    }
+
+    [Fact]
     public void FreeBattleAtChosenLevel()
     {
         Run("wait 3", "click TitleManager.LevelSelectButton", "wait 3", "click LevelSelectManager.EnemySet 20",
