@@ -729,10 +729,10 @@ public class TrainingGameController : GameControllerBase
 
         if (menu == TrainingMenu.Rally)
         {
-            // A Rally continue lowers the target by 4, e.g. 10 becomes 6. Below zero it is set to
-            // 1.
+            // A Rally continue lowers the target by 4, e.g. 10 becomes 6. At zero or below it is
+            // set to 1.
             ClearCount -= 4;
-            if(ClearCount < 0)
+            if(ClearCount <= 0)
             {
                 ClearCount = 1;
             }

@@ -250,6 +250,17 @@ public class TrainingTests : PlayerTest
         Assert.Equal("1", Posted("InsertGameTraining").Form["result"]);
     }
 
+    [Fact]
+    public void RallyContinuedTwiceStillHasATarget()
+    {
+        StartDrill(3, 1);
+        SaveData.CoinCount = 100;
+        Run("wait 30", "click TrainingGameController.Continue false", "wait 2");
+        Assert.Contains("clearCheckText: 0/4", Run("show"));
+        Run("wait 30", "click TrainingGameController.Continue false", "wait 2");
+        Assert.Contains("clearCheckText: 0/1", Run("show"));
+    }
+
     static TutorialCheck Tutorial => (TutorialCheck)Held("TrainingGameController.tutorialCheck");
 
     static Image NextButton => (Image)typeof(TutorialCheck).GetField("nextTutorialButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Tutorial);
