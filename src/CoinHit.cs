@@ -140,7 +140,7 @@ public class CoinHit : MonoBehaviour
             {
                 coinShiftNum += -co;
             }
-            else if(c < 0)
+            else if(c > 0)
             {
                 coinShiftNum += co;
             }
