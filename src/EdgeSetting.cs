@@ -31,6 +31,7 @@ public class EdgeSetting : MonoBehaviour
     GameObject netSurporter_1;//支柱オブジェクト2
     Vector3 netSurporterDefaultPosition = Vector3.zero;//支柱有効時の初期位置
     Vector3 netSurporterDefaultPosition_1 = Vector3.zero;//支柱有効時の初期位置
+    bool defaultSaved;
     [SerializeField]
     Vector3 netSurporterChengePosition = new Vector3(0f, -0.6893f, 0f);//変更後の支柱の位置
     [SerializeField]
@@ -39,10 +40,14 @@ public class EdgeSetting : MonoBehaviour
     private void OnEnable()
     {
         // Saves the starting positions before any change, since EdgeSet measures its offsets from
-        // them.
-        netSurporterDefaultPosition = netSurporter.transform.localPosition;
-        netSurporterDefaultPosition_1 = netSurporter_1.transform.localPosition;
-        netDefaultPos = netOpacity.transform.localPosition;
+        // them. Only the first enable saves them; a later one finds them moved by OnDisable's reset.
+        if (!defaultSaved)
+        {
+            netSurporterDefaultPosition = netSurporter.transform.localPosition;
+            netSurporterDefaultPosition_1 = netSurporter_1.transform.localPosition;
+            netDefaultPos = netOpacity.transform.localPosition;
+            defaultSaved = true;
+        }
         
         //エッジパラメータを変える
         if (edgeChange)
