@@ -992,7 +992,10 @@ public class EnemyRacket : RacketBase
             hitRotationAfter = true;
             startAngle = RacketModel.transform.eulerAngles.x;
             childStartAngle = modelChild.transform.eulerAngles.x;
+            endAngle = 0.0f;
             childEndAngle = 0.0f;
+            shakeStartPos = RacketModel.transform.localPosition;
+            shakeEndPos = new Vector3(modelDefaultPos.x, RacketModel.transform.localPosition.y, modelDefaultPos.z);
         }
         else
         {
