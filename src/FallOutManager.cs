@@ -53,6 +53,7 @@ public class FallOutManager : MonoBehaviour {
 			}
 			timeCheck = 0.0f;
 			fallCheck = false;
+			fallOutList.Clear();
 		}
 	}
 	public void FallCheck(FallOutGimmick gimmick) {
