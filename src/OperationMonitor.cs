@@ -121,8 +121,9 @@ public class OperationMonitor : MonoBehaviour
 
 	public void ResetAction(bool pointIsPlayer = false)
 	{
-		// A zero count is not added, so points with no rally do not lower the average.
-		if (rallyCount != 0)
+		// A count of zero or less (the first point starts at -1) is not added, so points with no
+		// rally do not lower the average.
+		if (rallyCount > 0)
 		{
 			rallyAverageList.Add(rallyCount);
 			rallyCount = 0;
