@@ -573,9 +573,9 @@ public class PlayGameController : GameControllerBase
             {
                 //確率を検証して
                 int random = UnityEngine.Random.Range(0, 100);
-                // This test uses <=, so a percent of 10 passes on 0 to 10, which is 11 of the 100
-                // values.
-                if (random <= ServerSave.CoinEmergencePercent)
+                // Range(0, 100) gives 0 to 99, so a percent of 10 passes on 0 to 9, which is 10 of
+                // the 100 values; 0 never passes.
+                if (random < ServerSave.CoinEmergencePercent)
                 {
                     //自分に点が入っていて、コインが発生していない場合
                     //ゲームステージの場合
@@ -1140,7 +1140,7 @@ public class PlayGameController : GameControllerBase
         if (!mainCamera.moveRotate)
         {
             //初期化
-            mainCamera.transform.localRotation = Quaternion.Euler(mainCamera.transform.localRotation.x, 0.0f, mainCamera.transform.localRotation.z);
+            mainCamera.transform.localRotation = Quaternion.Euler(mainCamera.transform.localEulerAngles.x, 0.0f, mainCamera.transform.localEulerAngles.z);
         }
 
         cameraAngleToggle.isOn = mainCamera.moveRotate;
