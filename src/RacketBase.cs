@@ -289,7 +289,7 @@ public class RacketBase : MonoBehaviour
         {
             // Pen grip: the factor grows as the racket comes nearer than 1.5 in z, ranging from 0
             // to 2.5.
-            z = 1 + Mathf.Clamp(1.5f - Mathf.Abs(pos.z), -1.5f, 1.5f);
+            z = 1 + Mathf.Clamp(1.5f - Mathf.Abs(pos.z), -1f, 1.5f);
         }
         // シェークはこっち（ラケットが前方に出るに従って大きくする）
         else
