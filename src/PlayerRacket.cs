@@ -383,7 +383,7 @@ public class PlayerRacket : RacketBase
 
             float tempHitAngle = Mathf.Abs(curveAngle - hitAngle);
             //打った軌道から一定の範囲なら曲げる
-            if (!isCurve && tempHitAngle >= 50 && tempHitAngle <= 100)
+            if (tempHitAngle >= 50 && tempHitAngle <= 100)
             {
                 isCurve = true;
             }
