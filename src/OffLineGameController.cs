@@ -229,10 +229,9 @@ public class OffLineGameController : GameControllerBase
         //コインの表示判定
         if (coinEmergenceSet.coinObje == null)
         {
-            // Range(0, 200) gives 0 to 199 and the check uses <=, so the chance is (percent + 1) /
-            // 200.
+            // Range(0, 200) gives 0 to 199 and the check uses <, so the chance is percent / 200.
             int ran = Random.Range(0, 200);
-            if (ran <= ServerSave.CoinEmergencePercent)
+            if (ran < ServerSave.CoinEmergencePercent)
             {
                 CoinIns(false, out coinEmergenceSet.coinObje);
             }
