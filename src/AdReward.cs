@@ -120,8 +120,8 @@ public class AdReward : AdEventBase
         }
         if (this.loadStarted)
         {
-            // Uses scaled time, so this timeout does not count down while timeScale is 0.
-            this.loadEndTimer -= Time.deltaTime;
+            // Uses unscaled time, so the timeout still counts down while timeScale is 0.
+            this.loadEndTimer -= Time.unscaledDeltaTime;
             if (this.loadEndTimer < 0f)
             {
                 // Only the overlay and back lock are released here. showStart stays set, so an ad

@@ -104,6 +104,25 @@ public class ShopTests : PlayerTest
     }
 
     [Fact]
+    public void VideoAskedForWhilePausedWithNoAdReleasesTheOverlay()
+    {
+        Server.Data.Setting(11).int1 = 100;
+        CF.Ad.AdLauncher.NoFill = true;
+        try
+        {
+            Restart();
+            Run("wait 3", "click TitleManager.RankingButton", "wait 3", "click RankingManager.BattleStart", "wait 4",
+                "click PlayGameController.ForcedPauseButton", "click PlayGameController.VideoCheck", "wait 16");
+        }
+        finally
+        {
+            CF.Ad.AdLauncher.NoFill = false;
+        }
+
+        Assert.False(Shown("MainManager.loadingObject"));
+    }
+
+    [Fact]
     public void LivesComeBackWhileGameIsClosed()
     {
         Server.Data.Setting(6).int2 = 10;

@@ -1,4 +1,4 @@
-// Stand-in for the CF.Ad / JALNEDOR.Ad ad library: an ad loads at once and, when shown, opens, rewards and closes at once.
+// Stand-in for the CF.Ad / JALNEDOR.Ad ad library: an ad loads at once (or, only when a test says so, never, as with no ad to fill) and, when shown, opens, rewards and closes at once.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -67,9 +67,13 @@ namespace CF.Ad
     {
         public AdView CurrenrtAdView { get; } = new AdView();
 
+        /// <summary>Set only by a test: no ad is available, so a load stays loading.</summary>
+        public static bool NoFill;
+
         public void LoadAd(IAdEvent[] events)
         {
-            CurrenrtAdView.AdStatus = AdStatus.Loaded;
+            CurrenrtAdView.AdStatus = NoFill ? AdStatus.Loading : AdStatus.Loaded;
+            if (NoFill) return;
             foreach (IAdEvent adEvent in Listeners(events))
             {
                 adEvent.OnAdLoaded();
