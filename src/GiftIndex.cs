@@ -55,7 +55,6 @@ public class GiftIndex : MonoBehaviour {
   /// </summary>
   private void GetGift() {
     
-    giftWindow.GetItem(presentType, elementId, elementVolume);
     string generateId = MainManager.User.GenerateId;
     present.GetPresent(generateId, new int[] { id }, GetEnd, delegate {
       Debug.Log("失敗");
@@ -83,6 +82,7 @@ public class GiftIndex : MonoBehaviour {
   }
 
   private void GetEnd(JsonBase json) {
+    giftWindow.GetItem(presentType, elementId, elementVolume);
     Destroy(this.gameObject);
     giftWindow.GetList();
   }

@@ -52,7 +52,7 @@ public class GiftWinodw : MonoBehaviour {
 
   private JALNEDOR.Present present = new JALNEDOR.Present();
 
-  private int itemKind = 4; // プレゼントの種類数
+  private int itemKind = 2; // プレゼントの種類数
 
   //-------------------------------------
   private void Start() {

@@ -146,6 +146,22 @@ public class TitleTests : PlayerTest
     }
 
     [Fact]
+    public void PresentClaimThatFailsGivesNothingAndOddKindsHaveNoButton()
+    {
+        Run("wait 3");
+        Server.Data.AddPresent(SaveData.GenerateId, 1, 100, "Coins for you");
+        Server.Data.AddPresent(SaveData.GenerateId, 3, 5, "Balls for you");
+        Restart();
+        Run("wait 3");
+        GiftIndex[] rows = UnityEngine.Object.FindObjectsOfType<GiftIndex>();
+        Assert.Equal(new[] { true, false }, rows.OrderBy(r => r.elementId).Select(r => r.getButton.activeSelf));
+        server.Dispose();
+        Run("click GiftIndex.OnClick", "wait 1");
+
+        Assert.Equal(0, SaveData.CoinCount);
+    }
+
+    [Fact]
     public void ContactFormReachesServer()
     {
         Run("wait 3",
