@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Firebase.Analytics;
 using UnityEngine;
 
@@ -41,13 +42,13 @@ public class ContinuousMeasurement
         get
         {
             var date = PlayerPrefs.GetString(SaveKey + FirstTimeSaveKey, null);
-            // Stored with the local culture's ToString and read back with Parse, so a culture
-            // change between runs can make the parse fail.
-            return string.IsNullOrEmpty(date) ? DateTime.MinValue : DateTime.Parse(date);
+            // Stored and read back in the invariant culture, so a culture change between runs
+            // still parses.
+            return string.IsNullOrEmpty(date) ? DateTime.MinValue : DateTime.Parse(date, CultureInfo.InvariantCulture);
         }
         set
         {
-            PlayerPrefs.SetString(SaveKey + FirstTimeSaveKey, value.ToString());
+            PlayerPrefs.SetString(SaveKey + FirstTimeSaveKey, value.ToString(CultureInfo.InvariantCulture));
             PlayerPrefs.Save();
         }
     }

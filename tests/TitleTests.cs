@@ -162,6 +162,24 @@ public class TitleTests : PlayerTest
     }
 
     [Fact]
+    public void ReturnWithinItsWindowIsLoggedAfterTheLocaleChanges()
+    {
+        new ContinuousMeasurement(8, 24, "Login_8_24").FirstTime = System.DateTime.Now.AddHours(-10);
+        System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("ar-SA");
+        try
+        {
+            Restart();
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = culture;
+        }
+
+        Assert.Contains("LogEvent Login_8_24", Firebase.Analytics.FirebaseAnalytics.Calls);
+    }
+
+    [Fact]
     public void ContactFormReachesServer()
     {
         Run("wait 3",
