@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -376,12 +377,12 @@ public class LoginBonusManager : MonoBehaviour
 
                 if (!string.IsNullOrEmpty(lastGetString))
                 {
-                    lastGetTime = DateTime.Parse(lastGetString);
+                    lastGetTime = DateTime.Parse(lastGetString, CultureInfo.InvariantCulture);
                 }
 
-                // Only the day of the month is compared, so the same day number in another month
-                // is treated as already taken.
-                if (lastGetTime.Day == serverDateTime.Day && !string.IsNullOrEmpty(lastGetString))
+                // The whole date is compared, so the same day number in another month is not
+                // treated as already taken.
+                if (lastGetTime.Date == serverDateTime.Date && !string.IsNullOrEmpty(lastGetString))
                 {
                     isGeted = true;
                     Debug.Log("日付が変更されていない");
@@ -396,7 +397,7 @@ public class LoginBonusManager : MonoBehaviour
                 Debug.Log($"ログインボーナス：受け取れる");
                 // The date is saved before granting, so a crash during the grant does not give the
                 // bonus twice.
-                SaveData.LoginBonusGetDate = serverDateTime.ToString();
+                SaveData.LoginBonusGetDate = serverDateTime.ToString(CultureInfo.InvariantCulture);
 
                 LoginBonusGet();
             },
