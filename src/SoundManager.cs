@@ -285,6 +285,8 @@ public class SoundManager : MonoBehaviour
 	public static void StopBgm()
 	{
 		BgmSource.Stop();
+		BgmSource.clip = null;
+		NowBgmName = string.Empty;
 	}
 
 	public static void StopSe()
