@@ -54,6 +54,7 @@ public class AdInterstitial : AdEventBase
         if (this.adClosed)
         {
             this.adClosed = false;
+            this.loadStarted = false;
             this.EndActionCheck();
             MainManager.Instance.loadingObject.gameObject.SetActive(false);
             OldMainManager.SetBackLock = false;
