@@ -273,10 +273,12 @@ public class Localization : ScriptableObject
     }
 
     /// <summary>
-    /// Ignores a duplicate registration, so enabling the same image twice keeps a single entry.
+    /// Ignores a duplicate registration, so enabling the same image twice keeps a single entry;
+    /// entries whose image was destroyed are pruned first.
     /// </summary>
     public static void SetLocalizationImage(LocalizationImage localizationImage)
     {
+        Instance._lcalizationImageList.RemoveAll(image => image == null);
         for(int i = 0; i < Instance._lcalizationImageList.Count; ++i)
         {
             if(Instance._lcalizationImageList[i] == localizationImage)
