@@ -16,7 +16,7 @@ public class RacketSelectManager : MonoBehaviour
     [SerializeField] List<RacketSelectParameter> nodeClones;
     [SerializeField] float scrollSpeed = 1f;
     [SerializeField] CheckModelMove checkModelMove;
-    int racketSelectNumber = 0;
+    int racketSelectNumber = -1;
 
     /// <summary>
     /// 選択中の番号
@@ -350,18 +350,18 @@ public class RacketSelectManager : MonoBehaviour
 
     public void SelectAction(int number)
     {
-        SaveData.PlayerSelectRacket = racketNumber;
-        SaveData.UseRacket = racketModelDatas[racketNumber].racketID;
-        RacketData.id = racketModelDatas[racketNumber].racketID;
-        RacketData.name = racketModelDatas[racketNumber].name;
-        RacketData.nameEng = racketModelDatas[racketNumber].nameEng;
+        SaveData.PlayerSelectRacket = number;
+        SaveData.UseRacket = racketModelDatas[number].racketID;
+        RacketData.id = racketModelDatas[number].racketID;
+        RacketData.name = racketModelDatas[number].name;
+        RacketData.nameEng = racketModelDatas[number].nameEng;
         int level = SaveData.RacketLevelLoad(RacketData.id);
         // Base plus level times the up volume, so power 30 at level 2 with an up volume of 5 gives
         // 40.
-        RacketData.powerRank = racketModelDatas[racketNumber].power + (level * racketModelDatas[racketNumber].powerUPVolume);
-        RacketData.spinRank = racketModelDatas[racketNumber].spin + (level * racketModelDatas[racketNumber].spinUPVolume);
-        RacketData.staminaRank = racketModelDatas[racketNumber].stamina + (level * racketModelDatas[racketNumber].staminaUPVolume);
-        RacketData.controlRank = racketModelDatas[racketNumber].control + (level * racketModelDatas[racketNumber].controlUPVolume);
+        RacketData.powerRank = racketModelDatas[number].power + (level * racketModelDatas[number].powerUPVolume);
+        RacketData.spinRank = racketModelDatas[number].spin + (level * racketModelDatas[number].spinUPVolume);
+        RacketData.staminaRank = racketModelDatas[number].stamina + (level * racketModelDatas[number].staminaUPVolume);
+        RacketData.controlRank = racketModelDatas[number].control + (level * racketModelDatas[number].controlUPVolume);
 
         // Exactly one node keeps the selection highlight.
         for(int i = 0; i < nodeClones.Count; i++)

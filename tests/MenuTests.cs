@@ -19,10 +19,12 @@ public class MenuTests : PlayerTest
     public void FreshStageSelectListsStageOneAndPlaysItForALife()
     {
         string list = Run("wait 3", "click TitleManager.StageSelectButton", "wait 2", "show");
+        float rowY = UnityEngine.Object.FindObjectsOfType<StageSelectNode>().Single().transform.position.y;
         string game = Run("click StageSelectManager.BattleStartButton", "wait 3", "show");
 
         Assert.Equal(1, Count(list, "stageNumberText: Stage "));
         Assert.Contains("nextUI/stageNumberText: Stage 1", list);
+        Assert.Equal(960f, rowY, 1f);
         Assert.Equal(("Game", 4), (Scene, SaveData.LifeCount));
         Assert.Equal((1, 0, 3, 1), (StageMst.StageNumCheck, EnemyRacket.setNumber, PlayGameController.WinSetPoint, PlayGameController.SetCount));
         Assert.True(GameControllerBase.StageGame);
@@ -154,6 +156,14 @@ public class MenuTests : PlayerTest
         Assert.Contains("RacketSelectManager/nameText_White: " + racket.nameEng, focused);
         Assert.Equal((5, racket.racketID), (SaveData.PlayerSelectRacket, SaveData.UseRacket));
         Assert.Equal((5, racket.power), ((int)Held("RacketPlay.playerRacketNumber"), (float)Held("RacketPlay.powerRank")));
+    }
+
+    [Fact]
+    public void RacketChosenByNumberIsTheOneSaved()
+    {
+        Run("wait 3", "click TitleManager.AllRacketOpen", "click TitleManager.RacketSelectButton", "wait 2", "click RacketSelectManager.SelectAction 5");
+
+        Assert.Equal((5, RacketData.racketModlData[5].racketID), (SaveData.PlayerSelectRacket, SaveData.UseRacket));
     }
 
     [Fact]
