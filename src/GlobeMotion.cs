@@ -82,7 +82,7 @@ public class GlobeMotion : MonoBehaviour
 		yield return null;
 		particle.SetActive (false);
 		backRotation = true;
-		if (endcountry == number || backRotation) {
+		if (endcountry == number) {
 			backRotation = false;
 			toRotation = true;
 		}

@@ -47,8 +47,7 @@ public class InfiniteScroll : MonoBehaviour
 
 	public void Initialize( List<RectTransform> nodes, RectTransform nodeOriginal, int startNumber )	//インフィニティスクロールの初期化
 	{
-		// Every node is assumed to be the same size as this original. The horizontal layout uses
-		// nodeSize.y in the loop below but nodeSize.x elsewhere, so the node should be square.
+		// Every node is assumed to be the same size as this original.
 		nodeSize = nodeOriginal.sizeDelta;	//テキストの大きさを参照、パネルの大きさでも良いかもしれない
 
 		if( autoMoveFilter != null ) autoMoveFilter.SetActive( false );
@@ -67,13 +66,13 @@ public class InfiniteScroll : MonoBehaviour
 			}
 			else
 			{
-				nodePos.x = -nodeSize.y * i;
+				nodePos.x = nodeSize.x * i;
 			}
 
 			nodeList[i].transform.localPosition = nodePos;
 		}
 
-		float addSetPos = 0;	//配置開始部分用の演算
+		float addSetPos = 1;	//配置開始部分用の演算
 		float clipPos = 0;
 
 		// Starting at either end means there is no neighbour on one side. The far-end node is
@@ -107,9 +106,10 @@ public class InfiniteScroll : MonoBehaviour
 				}
 			}
 
-			// clipPos and addSetPos push the set positions one node further out, to match the node
-			// that was already moved.
+			// clipPos and addSetPos shift both set positions one node down (left), to match the node that
+			// was already moved.
 			clipPos = 1;	//演算用下からなので-1をかけたい
+			addSetPos = 0;
 		}
 		else if( startNumber == nodeList.Count - 1 )
 		{
@@ -141,6 +141,7 @@ public class InfiniteScroll : MonoBehaviour
 			}
 
 			addSetPos = 2;
+			clipPos = -1;
 		}
 
 		if( height )

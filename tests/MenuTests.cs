@@ -299,8 +299,29 @@ public class MenuTests : PlayerTest
     [Fact]
     public void TestRacketSelectGlobeTurnsToJapan()
     {
-        Run("wait 3", "click TitleManager.GlobeMove", "wait 2", "click GlobeMotion.RotationButton", "wait 2");
+        Run("wait 3", "click TitleManager.GlobeMove", "wait 2");
+        Transform model = ((Animator)Held("GlobeMotion.anim")).transform;
+        model.localRotation = Quaternion.Euler(0f, 90f, 0f); // where the globe's idle animation left it
+        Run("click GlobeMotion.RotationButton", "wait 2");
 
         Assert.True(Shown("GlobeMotion.particle"));
+        Assert.True(model.localRotation == Quaternion.identity);
+    }
+
+    /// <summary>The offline gimmick picker opened on gimmick start, then pressed round the whole list.</summary>
+    [Theory]
+    [InlineData(7, false)]
+    [InlineData(3, true)]
+    public void GimmickPickerShowsTheGimmickPickedAllRound(int start, bool up)
+    {
+        OffLineBattleSettingManager.GimmickNumber = start;
+        Run("wait 3", "click TitleManager.OffLineBattle", "wait 2");
+        Transform view = GameObject.Find("GimmickScroll").transform.Find("viewPort");
+        for (int i = 0; i < 8; i++)
+        {
+            Run("click OffLineBattleSettingManager.GimmickChange " + (up ? "true" : "false"), "wait 0.2");
+            string picked = view.Cast<Transform>().FirstOrDefault(n => n.gameObject.activeSelf && Mathf.Abs(n.localPosition.y + view.localPosition.y) < 1f)?.name;
+            Assert.Equal(OffLineBattleSettingManager.GimmickNumber.ToString(), picked);
+        }
     }
 }
