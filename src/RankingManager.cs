@@ -201,8 +201,8 @@ public class RankingManager : MonoBehaviour {
 
         if (!isPlayer)
         {
-            // Same number as the player's model already on screen: modelCheckNumber is kept and
-            // playerRacketSame is passed on.
+            // Same number as the opponent's model already on screen, with only the lock changed:
+            // modelCheckNumber is kept and playerRacketSame recolours that model.
             if(modelCheckNumber == number && playerModle == false)
             {
                 playerRacketSame = true;
