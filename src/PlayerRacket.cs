@@ -283,7 +283,7 @@ public class PlayerRacket : RacketBase
         // Each call records the racket's movement since MoveCheck saved oldPosition, so one entry
         // is one frame of swing.
         tempAddPower = racketPosition - oldPosition;//前回置きラケットと現在置きラケットの差分を求める
-        bool checkBack = false;//ラケットを引いて打ったか
+        bool checkBack = true;//ラケットを引いて打ったか
         // Shifts the five-frame history one slot toward the end and writes the newest frame into
         // index 0, so index 0 is always the latest frame and index 4 the oldest.
         for (int i = 0; i < racketPosSave.Length; i++)
