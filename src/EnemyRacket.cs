@@ -649,13 +649,12 @@ public class EnemyRacket : RacketBase
             resultPower = aI.AIThink(ball.rallyCount, nonSmashCount, moveSpeed, hitPowerY, ball.transform.position, aimObje.transform.position, ball.transform.position, out enemyStyle);
 
             float slideCalc = Random.Range(-slide, slide) / 100.0f;
-            float slideCalc2 = slideCalc;
 
-            // The style with enum value 0 gets no random side slide.
-            if ((int)enemyStyle == 0)
-                slideCalc2 = 0.0f;
+            // AimPlayer gets no random side slide.
+            if (enemyStyle == EnemyAI.EnemyStyle.AimPlayer)
+                slideCalc = 0.0f;
 
-            resultPower = new Vector3(resultPower.x + slideCalc2, resultPower.y, resultPower.z - power);
+            resultPower = new Vector3(resultPower.x + slideCalc, resultPower.y, resultPower.z - power);
 
             //打つ力によってバウンドさせる
             float powerStack = 1.0f / (powerMathf / power);
