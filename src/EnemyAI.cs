@@ -162,9 +162,9 @@ public class EnemyAI : MonoBehaviour
     /// Picks this shot's style and returns the launch velocity. The sign of power.z gives the
     /// direction of play, |power.y| / 3 scales the arc (3 is the CPU's normal lift).
     /// </summary>
-    public Vector3 AIThink(int rallyCount, int nonSmashCount, float moveSpeed, Vector3 power, Vector3 ballPos, Vector3 aimPos, Vector3 ballPos2, out EnemyStyle style)
+    public Vector3 AIThink(int rallyCount, int nonSmashCount, float moveSpeed, Vector3 power, Vector3 ballPos, Vector3 aimPos, Vector3 ownPos, out EnemyStyle style)
     {
-        style = StyleSelect(rallyCount, nonSmashCount, aimPos, ballPos2);
+        style = StyleSelect(rallyCount, nonSmashCount, aimPos, ownPos);
         float direction = power.z < 0f ? -1f : 1f;
         float height = 0.4f;
         float extraDown = 0.001f;
