@@ -102,12 +102,12 @@ public class CPUBattleResult : Result {
         base.ResultStart(winIsPlayer, setCount);
 
         // setNumber is 0-based, while the label shows levels starting from 1.
-        int num = EnemyRacket.setNumber + 1;
-        label.text = "CPU" +  "    " + "LV." + num.ToString();
+        int level = EnemyRacket.setNumber + 1;
+        label.text = "CPU" +  "    " + "LV." + level.ToString();
 
         if (winIsPlayer)
         {
-            StartCoroutine(MedalCheck(num));
+            StartCoroutine(MedalCheck(level));
         }
     }
 
