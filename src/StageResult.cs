@@ -57,7 +57,7 @@ public class StageResult : Result
 
     public override void ResultStart( bool winIsPlayer, int setCount )
     {
-        GameObject[] gameObjectArray = this.winScors;
+        GameObject[] scoreObjects = this.winScors;
         this.label = this.winEnemylabel;
         if ( winIsPlayer )
         {
@@ -66,37 +66,37 @@ public class StageResult : Result
         else
         {
             this.loseUI.SetActive( true );
-            gameObjectArray = this.losScors;
+            scoreObjects = this.losScors;
             this.label = this.losEnemylabel;
         }
         // Score objects 0 and 1 are enabled for setCount 1 or less, only object 0 for setCount 2,
         // and none from 3 up.
-        if ( setCount < 3 && gameObjectArray != null )
+        if ( setCount < 3 && scoreObjects != null )
         {
-            gameObjectArray[ 0 ].SetActive( true );
+            scoreObjects[ 0 ].SetActive( true );
             if ( setCount < 2 )
-                gameObjectArray[ 1 ].SetActive( true );
+                scoreObjects[ 1 ].SetActive( true );
         }
         if ( winIsPlayer )
         {
             // Coins still needed to reach the next multiple of 50: with 47 coins this gives 3, and
             // with exactly 50 it gives 50, not 0.
-            int num = 50 - SaveData.CoinCount % 50;
+            int needCoin = 50 - SaveData.CoinCount % 50;
             bool active = false;
             // The video offer appears only within five coins of the next 50, matching the five
             // coins the reward grants.
-            if ( num <= 5 )
+            if ( needCoin <= 5 )
             {
                 active = true;
             }
             this.videoCheckButton.SetActive( active );
             if ( Language.NowLanguage == Language.LANGUAGE.Japanese )
             {
-                this.needCoinText.text = "ガチャまでコイン" + ( object ) num + "枚です!";
+                this.needCoinText.text = "ガチャまでコイン" + ( object ) needCoin + "枚です!";
             }
             else
             {
-                this.needCoinText.text = "Can play gacha with " + ( object ) num + " coins!";
+                this.needCoinText.text = "Can play gacha with " + ( object ) needCoin + " coins!";
             }
         }
         // The stage label is written after the base call, so whatever the base sets on it is
