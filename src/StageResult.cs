@@ -92,17 +92,17 @@ public class StageResult : Result
             this.videoCheckButton.SetActive( active );
             if ( Language.NowLanguage == Language.LANGUAGE.Japanese )
             {
-                this.needCoinText.text = "ガチャまでコイン" + ( object ) needCoin + "枚です!";
+                this.needCoinText.text = "ガチャまでコイン" + needCoin + "枚です!";
             }
             else
             {
-                this.needCoinText.text = "Can play gacha with " + ( object ) needCoin + " coins!";
+                this.needCoinText.text = "Can play gacha with " + needCoin + " coins!";
             }
         }
         // The stage label is written after the base call, so whatever the base sets on it is
         // replaced.
         base.ResultStart( winIsPlayer, setCount );
-        this.label.text = "Stage " + ( object ) StageMst.StageNumCheck;
+        this.label.text = "Stage " + StageMst.StageNumCheck;
     }
 
     public void ScoreWrite( bool winIsPlayer, string score )
@@ -132,7 +132,7 @@ public class StageResult : Result
 
     public void VideoCheck()
     {
-        AdReward.Instance.RewardStart( new Action( this.GetReward ), new Action( this.SoundMuteSet ), new Action( this.VideoCloseAction ) );
+        AdReward.Instance.RewardStart( this.GetReward, this.SoundMuteSet, this.VideoCloseAction );
     }
 
     protected override void GetReward()
