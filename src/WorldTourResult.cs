@@ -60,36 +60,36 @@ public class WorldTourResult : Result
 		if (winIsPlayer) 
 		{
 			//ガチャまでの豆空のコイン杖を算出する
-			int jnum = 50 - SaveData.CoinCount % 50;
-			// jnum is always 1 to 50: 47 coins gives 3, and an exact multiple of 50 gives 50, not
+			int needCoin = 50 - SaveData.CoinCount % 50;
+			// needCoin is always 1 to 50: 47 coins gives 3, and an exact multiple of 50 gives 50, not
 			// 0.
 			bool video = false;
 			// The video button appears only when 5 or fewer coins are missing, which is what one
 			// video grants.
-			if (jnum <= 5) 
+			if (needCoin <= 5) 
 			{
 				video = true;
 			}
 			videoCheckButton.SetActive (video);
 			if (Language.NowLanguage == Language.LANGUAGE.Japanese) 
 			{
-				needCoinText.text = "ガチャまでコイン" + jnum + "枚です!";
+				needCoinText.text = "ガチャまでコイン" + needCoin + "枚です!";
 			} 
 			else 
 			{
-				needCoinText.text = "Can play gacha with " + jnum + " coins!";
+				needCoinText.text = "Can play gacha with " + needCoin + " coins!";
 			}
 		}
 		//ベースの処理
 		base.ResultStart (winIsPlayer, setCount);
 		// The opponent label is filled after the base handling, using the label chosen above.
 		string name = enemyAi.para.nameJPN;
-		bool flag = false;
+		bool isEnglish = false;
 		if (Language.NowLanguage == Language.LANGUAGE.English) 
 		{
-			flag = true;
+			isEnglish = true;
 		}
-		if (flag) 
+		if (isEnglish) 
 		{
 			name = enemyAi.para.nameENG;
 		}
@@ -98,7 +98,7 @@ public class WorldTourResult : Result
 		{
 			//ランク名もつける
 			string rank = enemyAi.para.rank;
-			if (flag) 
+			if (isEnglish) 
 			{
 				rank = enemyAi.para.rankEng;
 			}
