@@ -230,8 +230,8 @@ public class OffLineGameController : GameControllerBase
         if (coinEmergenceSet.coinObje == null)
         {
             // Range(0, 200) gives 0 to 199 and the check uses <, so the chance is percent / 200.
-            int ran = Random.Range(0, 200);
-            if (ran < ServerSave.CoinEmergencePercent)
+            int roll = Random.Range(0, 200);
+            if (roll < ServerSave.CoinEmergencePercent)
             {
                 CoinIns(false, out coinEmergenceSet.coinObje);
             }
