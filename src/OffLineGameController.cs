@@ -318,13 +318,13 @@ public class OffLineGameController : GameControllerBase
     {
         // The ad runs first and the scene changes only when it closes; without an ad instance the
         // change happens right away.
-        AdShow(new System.Action(() =>
+        AdShow(() =>
         {
             Pause = false;
             serveInterval = true;
             SceneChange.FadeCanvasGroup(SceneName.OffLineBattleSetting.ToString());
             SoundMuteRelease();
-        }));
+        });
     }
 
     public void PauseBattleSettingButton()
@@ -338,7 +338,7 @@ public class OffLineGameController : GameControllerBase
     {
         Time.timeScale = 1f;
 
-        AdShow(new System.Action(() =>
+        AdShow(() =>
         {
             EnemyRacket.aiNumberSet = true;
             Pause = false;
@@ -346,7 +346,7 @@ public class OffLineGameController : GameControllerBase
             SceneChange.FadeCanvasGroup(SceneName.OffLineBattle.ToString());
             SaveData.OffLineBattleCount++;
             SoundMuteRelease();
-        }));
+        });
     }
 
     public void DebugUIActiveChenge()
