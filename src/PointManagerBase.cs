@@ -68,13 +68,13 @@ public class PointManagerBase : MonoBehaviour
         setEnd = false;
 
         int score = 0;
-        int mostScore = 0;
+        int otherScore = 0;
 
         if (isPlayer)
         {
             playerScore++;
             score = playerScore;
-            mostScore = enemyScore;
+            otherScore = enemyScore;
             playerScoreText.text = playerScore.ToString();
             SoundManager.PlaySe(SoundName.Se.SE_PlayerPoint.ToString());
         }
@@ -82,15 +82,15 @@ public class PointManagerBase : MonoBehaviour
         {
             enemyScore++;
             score = enemyScore;
-            mostScore = playerScore;
+            otherScore = playerScore;
             enemyScoreText.text = enemyScore.ToString();
             SoundManager.PlaySe(SoundName.Se.SE_EnemyPoint.ToString());
         }
 
         // For 11, both 10-10 and 11-10 count as deuce. Only an exact tie triggers the judge call.
-        if (score >= winSetPoint - 1 && mostScore >= winSetPoint - 1 && Mathf.Abs(score - mostScore) < 2)
+        if (score >= winSetPoint - 1 && otherScore >= winSetPoint - 1 && Mathf.Abs(score - otherScore) < 2)
         {
-            if (score - mostScore == 0)
+            if (score - otherScore == 0)
             {
                 Judge.DeuseFlag = true;
                 StartCoroutine(judge.DeuseJudge());
@@ -103,7 +103,7 @@ public class PointManagerBase : MonoBehaviour
         }
 
         // A set ends at winSetPoint or more with a lead of two, for example 11-9 or 13-11.
-        if (score >= winSetPoint && Mathf.Abs(score - mostScore) >= 2)
+        if (score >= winSetPoint && Mathf.Abs(score - otherScore) >= 2)
         {
             setEnd = true;
             if (isPlayer)
