@@ -50,23 +50,23 @@ public class ParameterCheck : MonoBehaviour
         {
             // Power and spin are scaled by the power maximum, control and stamina by the stamina
             // maximum; a rank equal to its maximum gives a full bar of 1.0.
-            float powerMaxRank = ( float ) RacketData.PowerMaxRank;
-            float staminaMaxRank = ( float ) RacketData.StaminaMaxRank;
+            float powerMaxRank = RacketData.PowerMaxRank;
+            float staminaMaxRank = RacketData.StaminaMaxRank;
             if ( isPlayer )
             {
-                this.powerPara.fillAmount = ( float ) RacketData.powerRank / powerMaxRank;
-                this.spinPara.fillAmount = ( float ) RacketData.spinRank / powerMaxRank;
-                this.controlPara.fillAmount = ( float ) RacketData.controlRank / staminaMaxRank;
-                this.staminaPara.fillAmount = ( float ) RacketData.staminaRank / staminaMaxRank;
+                this.powerPara.fillAmount = RacketData.powerRank / powerMaxRank;
+                this.spinPara.fillAmount = RacketData.spinRank / powerMaxRank;
+                this.controlPara.fillAmount = RacketData.controlRank / staminaMaxRank;
+                this.staminaPara.fillAmount = RacketData.staminaRank / staminaMaxRank;
             }
             else
             {
                 // aiNumber must be a valid index into EnemyAI.aiPara; it is only read when
                 // isPlayer is false and isLock is false.
-                this.powerPara.fillAmount = ( float ) EnemyAI.aiPara[ aiNumber ].power / powerMaxRank;
-                this.spinPara.fillAmount = ( float ) EnemyAI.aiPara[ aiNumber ].spin / powerMaxRank;
-                this.controlPara.fillAmount = ( float ) EnemyAI.aiPara[ aiNumber ].control / staminaMaxRank;
-                this.staminaPara.fillAmount = ( float ) EnemyAI.aiPara[ aiNumber ].stamina / staminaMaxRank;
+                this.powerPara.fillAmount = EnemyAI.aiPara[ aiNumber ].power / powerMaxRank;
+                this.spinPara.fillAmount = EnemyAI.aiPara[ aiNumber ].spin / powerMaxRank;
+                this.controlPara.fillAmount = EnemyAI.aiPara[ aiNumber ].control / staminaMaxRank;
+                this.staminaPara.fillAmount = EnemyAI.aiPara[ aiNumber ].stamina / staminaMaxRank;
             }
         }
     }
