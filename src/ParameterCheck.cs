@@ -17,9 +17,9 @@ public class ParameterCheck : MonoBehaviour
 
     private void Start()
     {
-        for ( int num = 0; num < this.paraQuestionMarks.Length; ++num )
+        for ( int i = 0; i < this.paraQuestionMarks.Length; ++i )
         {
-            this.paraQuestionMarks[ num ].SetActive( false );
+            this.paraQuestionMarks[ i ].SetActive( false );
         }
     }
 
@@ -33,9 +33,9 @@ public class ParameterCheck : MonoBehaviour
         // same state leave them alone.
         if ( isLock != this.lockCheck )
         {
-            for ( int num = 0; num < this.paraQuestionMarks.Length; ++num )
+            for ( int i = 0; i < this.paraQuestionMarks.Length; ++i )
             {
-                this.paraQuestionMarks[ num ].SetActive( isLock );
+                this.paraQuestionMarks[ i ].SetActive( isLock );
             }
             this.lockCheck = isLock;
         }
