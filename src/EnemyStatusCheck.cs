@@ -16,7 +16,7 @@ public class EnemyStatusCheck : MonoBehaviour {
     System.Action action = null;
     [SerializeField] GameObject tapUi = null;
 
-    Coroutine col = null;
+    Coroutine tapRoutine = null;
 
 	private string[] difficulty = new string[]{
 				"Easy",
@@ -39,8 +39,8 @@ public class EnemyStatusCheck : MonoBehaviour {
 		{
 			title.text = Localization.GetText("154");
 			// EnemyId is zero-based; shown one-based as the level.
-			int levelText_value = EnemyAI.aiPara[aiNumber].EnemyId + 1;
-			nameText.text = "Lv.   " + levelText_value.ToString();
+			int level = EnemyAI.aiPara[aiNumber].EnemyId + 1;
+			nameText.text = "Lv.   " + level.ToString();
 			// The difficulty index has to stay within the five entries in difficulty.
 			rankText.text = " :  " + difficulty[LevelSelectManager.GetDifficulty];
 			levelText.text = PlayGameController.WinSetPoint + " " + Localization.GetText("156") + " " + PlayGameController.SetCount + " " + Localization.GetText("119");
@@ -48,10 +48,10 @@ public class EnemyStatusCheck : MonoBehaviour {
 		else if (!PlayGameController.GimmickGame)
         {
             AIParameter aIParameter = EnemyAI.aiPara[aiNumber];
-            bool nz = false;
-            if (Language.NowLanguage == Language.LANGUAGE.English) nz = true;
+            bool isEnglish = false;
+            if (Language.NowLanguage == Language.LANGUAGE.English) isEnglish = true;
 
-            if (!nz)
+            if (!isEnglish)
             {
                 nameText.text = " : " + aIParameter.nameJPN;
             }
@@ -69,7 +69,7 @@ public class EnemyStatusCheck : MonoBehaviour {
                 if(aiNumber == 0)
                 {
                     rank_text = "101位";
-                    if (nz)
+                    if (isEnglish)
                     {
                         rank_text = "101st";
                     }
@@ -77,7 +77,7 @@ public class EnemyStatusCheck : MonoBehaviour {
                 else
                 {
                     rank_text = EnemyAI.aiPara[aiNumber - 1].rank;
-                    if (nz)
+                    if (isEnglish)
                     {
                         rank_text = EnemyAI.aiPara[aiNumber - 1].rankEng;
                     }
@@ -86,7 +86,7 @@ public class EnemyStatusCheck : MonoBehaviour {
             else
             {
                 rank_text = aIParameter.rank;
-                if (nz)
+                if (isEnglish)
                 {
                     rank_text = aIParameter.rankEng;
                 }
@@ -104,7 +104,7 @@ public class EnemyStatusCheck : MonoBehaviour {
 		}
 		this.action = action;
         // Kept so EndAction can stop the prompt coroutine if the panel closes before the 3 s pass.
-        col = StartCoroutine(TapUIActive());
+        tapRoutine = StartCoroutine(TapUIActive());
     }
 
     private IEnumerator TapUIActive()
@@ -116,7 +116,7 @@ public class EnemyStatusCheck : MonoBehaviour {
     public void EndAction()
     {
         // Restores normal time before the callback so the match begins unpaused.
-        StopCoroutine(col);
+        StopCoroutine(tapRoutine);
         Time.timeScale = 1;
 
         this.gameObject.SetActive(false);
