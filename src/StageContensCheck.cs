@@ -36,7 +36,7 @@ public class StageContensCheck : MonoBehaviour
 
 	private Action action;
 
-	private Coroutine col;
+	private Coroutine tapRoutine;
 
 	public void ContensCheck(Action action = null)
 	{
@@ -76,7 +76,7 @@ public class StageContensCheck : MonoBehaviour
 		}
 		this.action = action;
 		// The tap prompt appears only after 3 seconds.
-		col = StartCoroutine(TapUIActive());
+		tapRoutine = StartCoroutine(TapUIActive());
 	}
 
 	private IEnumerator TapUIActive()
@@ -87,12 +87,12 @@ public class StageContensCheck : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Must follow ContensCheck, since col comes from it; resets timeScale to 1 before running the
+	/// Must follow ContensCheck, since tapRoutine comes from it; resets timeScale to 1 before running the
 	/// callback.
 	/// </summary>
 	public void EndAction()
 	{
-		StopCoroutine(col);
+		StopCoroutine(tapRoutine);
 		Time.timeScale = 1f;
 		base.gameObject.SetActive(false);
 		if (action != null)
