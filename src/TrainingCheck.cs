@@ -225,16 +225,16 @@ public class TrainingCheck : MonoBehaviour
     /// <param name="menu">挑戦メニューのメニュー</param>
     public bool Result(TrainingGameController.TrainingMenu menu)
     {
-        bool getUIOn = false;
+        bool clear = false;
         // Clear needs a score of at least ClearCount; for example 8 of 8 counts as clear, shown as
         // "8/8".
         if (scoreCount >= TrainingGameController.ClearCount)
         {
-            getUIOn = true;
+            clear = true;
         }
-        resultDialog.ScoreWrite(getUIOn,scoreCount + "/" + TrainingGameController.ClearCount);
-        trainingGameController.ClearCheck(getUIOn);
-        return getUIOn;
+        resultDialog.ScoreWrite(clear,scoreCount + "/" + TrainingGameController.ClearCount);
+        trainingGameController.ClearCheck(clear);
+        return clear;
     }
     
     /// <summary>
