@@ -105,18 +105,18 @@ public class CoinHit : MonoBehaviour
         if (nonOverlap)
         {
             // 被り検索
-            bool q = false;
+            bool taken = false;
             // Rows are stored 1-based in r, so index r - 1 in MassList.
             for (int i = 0; i < massList[r - 1].Count; i++)
             {
                 if (massList[r - 1][i] == c)
                 {
-                    q = true;
+                    taken = true;
                     break;
                 }
             }
 
-            if (q)
+            if (taken)
             {
                 // Retries recursively until a free cell is found; if every cell in the grid is
                 // taken this never ends.
@@ -167,8 +167,8 @@ public class CoinHit : MonoBehaviour
         if(coinEmergenceSet.player1SpaceEmergence)
         {
             // Half of the time the coin is mirrored through the origin onto the player 1 side.
-            int num = Random.Range(0, 2);
-            if(num == 1)
+            int side = Random.Range(0, 2);
+            if(side == 1)
             {
                 coinShiftNum = -coinShiftNum;
                 row = -row;
