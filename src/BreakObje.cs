@@ -88,20 +88,20 @@ public class BreakObje : MonoBehaviour {
         // Returns this object's own Transform; the loop walks its direct children.
         Transform trans = GetComponentInChildren<Transform>();
 
-        foreach(Transform bjobj in trans)
+        foreach(Transform child in trans)
         {
-            if (bjobj.name == "Panel") { bjobj.gameObject.SetActive(false); }
+            if (child.name == "Panel") { child.gameObject.SetActive(false); }
             else
             {
-                bjobj.gameObject.SetActive(true);
-                bjobj.GetComponent<Collider>().enabled = true;
-                if(bjobj.GetComponent<Rigidbody>() == null)
+                child.gameObject.SetActive(true);
+                child.GetComponent<Collider>().enabled = true;
+                if(child.GetComponent<Rigidbody>() == null)
                 {
                     // Near-zero mass lets the ball knock pieces away without being slowed.
-                    bjobj.gameObject.AddComponent<Rigidbody>();
-                    bjobj.gameObject.GetComponent<Rigidbody>().mass = 0.0001f;
+                    child.gameObject.AddComponent<Rigidbody>();
+                    child.gameObject.GetComponent<Rigidbody>().mass = 0.0001f;
                 }
-                bjobj.gameObject.GetComponent<Rigidbody>().useGravity = true;
+                child.gameObject.GetComponent<Rigidbody>().useGravity = true;
             }
 
         }
