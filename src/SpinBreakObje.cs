@@ -13,11 +13,10 @@ public class SpinBreakObje : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        float level = 0;
         // levelSize is indexed by the training level (0 to 2), so it needs an entry for each
         // level; the value is used as a uniform scale on all three axes.
-        level = (levelSize[TrainingGameController.trainingLevel]);
-        transform.localScale = new Vector3(level, level, level);
+        float size = levelSize[TrainingGameController.trainingLevel];
+        transform.localScale = new Vector3(size, size, size);
     }
 
     // Update is called once per frame
