@@ -23,9 +23,9 @@ public class SpinBreakObje : MonoBehaviour
     void Update()
     {
         //プレイヤーのとき
-        bool check = gameControllerBase.PlayerShot;
+        bool shot = gameControllerBase.PlayerShot;
         //接触判定ONOFFチェック
-        if (!collision && check)
+        if (!collision && shot)
         {
             // The collider is on only while the player's shot is in flight, so an opponent's ball
             // passing through never breaks the target; the flag makes it toggle only when the
@@ -33,7 +33,7 @@ public class SpinBreakObje : MonoBehaviour
             collision = true;
             GetComponent<Collider>().enabled = true;
         }
-        else if (collision && !check)
+        else if (collision && !shot)
         {
             collision = false;
             GetComponent<Collider>().enabled = false;
@@ -56,8 +56,8 @@ public class SpinBreakObje : MonoBehaviour
         SoundManager.PlaySe(SoundName.Se.SE_Break.ToString());
         // GetComponentInChildren also matches this object's own Transform, so the loop walks this
         // object's direct children.
-        Transform transform = GetComponentInChildren<Transform>();
-        foreach (Transform childTransform in transform)
+        Transform trans = GetComponentInChildren<Transform>();
+        foreach (Transform childTransform in trans)
         {
             // The child named "Panel" is the whole target and is hidden; every other child is a
             // piece that drops under physics.
