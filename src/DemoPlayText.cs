@@ -20,7 +20,6 @@ public class DemoPlayText : MonoBehaviour {
     {
         // Steps past the table leave the old text.
         if(demoNumber >= demoCharacters.Length) { return; }
-        string setString = Localization.GetText(demoCharacters[demoNumber]);
-        demoText.text = setString;
+        demoText.text = Localization.GetText(demoCharacters[demoNumber]);
     }
 }
