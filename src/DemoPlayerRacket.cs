@@ -64,12 +64,12 @@ public class DemoPlayerRacket : PlayerRacket
             return;
         }
 
-        // Stance is true except during the serve tutorial.
-        bool stance = true;
+        // Serve is true except during the serve tutorial.
+        bool serve = true;
 
         if (TutorialCheck.ServeTutorial)
         {
-            stance = false;
+            serve = false;
         }
 
         // Tutorial step 2 sets forward power to 1.6 before the hit.
@@ -77,7 +77,7 @@ public class DemoPlayerRacket : PlayerRacket
         {
             addPower.z = 1.6f;
         }
-        PlayerRacketHit(stance);
+        PlayerRacketHit(serve);
     }
 
     public override void StartSet()
