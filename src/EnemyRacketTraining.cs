@@ -128,10 +128,10 @@ public class EnemyRacketTraining : EnemyRacket
 
         if (spinTraining)
         {
-            int ai= trainingCheck.aimNumber;
+            int aimNumber= trainingCheck.aimNumber;
             // Spin practice reads the target index from trainingCheck before each hit; it must
             // stay within spinAimPositions.
-            aimObje = spinAimPositions[ai];
+            aimObje = spinAimPositions[aimNumber];
         }
 
         EnemyRacketHit();
