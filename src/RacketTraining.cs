@@ -76,8 +76,8 @@ public class RacketTraining : PlayerRacket
 		//ラケットの回転を与えるよ
 		if (other.tag == "Ball" && ball.play) {
 			// Spin is applied on exit, scaled by the power at the hit (hitPower + addPower).
-			Vector3 hitAngle = (hitPower + addPower) * mathRotate;
-			ball.RotateChenge (hitAngle);
+			Vector3 rotateSpeed = (hitPower + addPower) * mathRotate;
+			ball.RotateChenge (rotateSpeed);
 		}
 	}
 
