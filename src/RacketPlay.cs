@@ -70,8 +70,8 @@ public class RacketPlay : PlayerRacket
 			servePosMove = false;
 			// Before the player's serve the auto racket creeps forward 0.05 per frame along z.
 			if (!gameController.Serve && gameController.ServerIsPlayer) {
-				float ballDistance = transform.position.z + 0.05f;
-				transform.position = new Vector3 (transform.position.x, transform.position.y, ballDistance);
+				float forwardZ = transform.position.z + 0.05f;
+				transform.position = new Vector3 (transform.position.x, transform.position.y, forwardZ);
 			}
 			//自分の動いていいとき
 			if (gameController.Serve && !gameControllerBase.PlayerShot && !moveGive) {
