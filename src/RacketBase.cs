@@ -335,11 +335,11 @@ public class RacketBase : MonoBehaviour
     protected float GetAgnle(Vector3 startPos, Vector3 endPos)
     {
         // Atan2(x, z) measures the angle from the +z axis toward +x, in degrees after conversion.
-        float angle = endPos.x - startPos.x;  // 横軸
-        float direction = endPos.z - startPos.z;  // 縦軸
-        float insAngle = Mathf.Atan2(angle, direction);  // 角度
+        float x = endPos.x - startPos.x;  // 横軸
+        float z = endPos.z - startPos.z;  // 縦軸
+        float theta = Mathf.Atan2(x, z);  // 角度
         // ラジアンを度に変換して戻り値を返す
-        return insAngle * Mathf.Rad2Deg;
+        return theta * Mathf.Rad2Deg;
     }
 
     /// <summary>
