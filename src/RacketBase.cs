@@ -282,23 +282,23 @@ public class RacketBase : MonoBehaviour
 
         // A separate variable is used so rotationAngle keeps its unscaled value for later frames.
         float calcLotation = rotationAngle; // 計算用回転角変数(角度の値を変化させて、back角度に足すので回転そのものをいじると回転が戻せないので別で値で足す)
-        float z = 0f;
+        float depthFactor = 0f;
 
         // ペンはこっち（ペンの場合はラケットの後方に従って）
         if (this.isRacketPen == true)
         {
             // Pen grip: the factor grows as the racket comes nearer than 1.5 in z, ranging from 0
             // to 2.5.
-            z = 1 + Mathf.Clamp(1.5f - Mathf.Abs(pos.z), -1f, 1.5f);
+            depthFactor = 1 + Mathf.Clamp(1.5f - Mathf.Abs(pos.z), -1f, 1.5f);
         }
         // シェークはこっち（ラケットが前方に出るに従って大きくする）
         else
         {
             // Shakehand grip: the factor grows as the racket moves past 1.5 in z, ranging from 0
             // to 1.5.
-            z = 1 + Mathf.Clamp(Mathf.Abs(pos.z) - 1.5f, -1f, 0.5f);
+            depthFactor = 1 + Mathf.Clamp(Mathf.Abs(pos.z) - 1.5f, -1f, 0.5f);
         }
-        calcLotation *= z;
+        calcLotation *= depthFactor;
 
         // 相手のシェークもしくは自分のペンの場合
         if ((this.isPlayer == false && this.isRacketPen == false) || (this.isPlayer == true && this.isRacketPen == true))
