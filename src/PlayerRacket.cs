@@ -525,8 +525,7 @@ public class PlayerRacket : RacketBase
 
                         // For example, ball at |z| 1.0 and height 1.1 gives (1.5 - 1.0 + 0) / 500
                         // = 0.001 of downward pull.
-                        float temp = (defaltZPosition - posZ + (ballPos.y - defalsYPosition)) / smashMathf;
-                        setZDown = temp;
+                        setZDown = (defaltZPosition - posZ + (ballPos.y - defalsYPosition)) / smashMathf;
                         setCut = -0.01f;
                         hitNumber = 3;//弱い弾
 
@@ -813,9 +812,8 @@ public class PlayerRacket : RacketBase
                 resultPower = ai.AIThink(ball.rallyCount, nonSmashCount, moveSpeed, aiHitPower, ball.transform.position, enemyPos, ball.transform.position, out aiStyle);
 
                 // For example, ball z 0.5 and height 1.1 give (1.5 + 0.5 + 0) / 500 = 0.004.
-                float temp1 = (defaltZPosition + ball.transform.position.z + (ball.transform.position.y - defalsYPosition)) / smashMathf;
+                ball.downForce = (defaltZPosition + ball.transform.position.z + (ball.transform.position.y - defalsYPosition)) / smashMathf;
 
-                ball.downForce = temp1;
                 if (aiStyle == EnemyAI.EnemyStyle.Speed)
                 {
                     ball.downForce = ball.downForce + 0.01f;
