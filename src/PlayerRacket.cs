@@ -102,12 +102,12 @@ public class PlayerRacket : RacketBase
         }
         base.Start();
 
-        int num = playerRacketNumber;
+        int racketNumber = playerRacketNumber;
         // modelChild is assigned here and used by VerticalRotation every Update, so Initialize
         // must run before the first Update.
-        RacketModelManager.Instance.RacketModelSet(RacketData.racketModlData[num].racketModelNumber, num, RacketModel, out modelChild);
+        RacketModelManager.Instance.RacketModelSet(RacketData.racketModlData[racketNumber].racketModelNumber, racketNumber, RacketModel, out modelChild);
 
-        if (RacketData.PenRacketCheck(RacketData.racketModlData[num].racketModelNumber)) isRacketPen = true;
+        if (RacketData.PenRacketCheck(RacketData.racketModlData[racketNumber].racketModelNumber)) isRacketPen = true;
     }
 
     protected virtual void Update()
@@ -175,10 +175,10 @@ public class PlayerRacket : RacketBase
             // one.
             if (Input.touchCount >= 2)
             {
-                float deviceIsFarSide = Input.touches[0].position.y;
+                float firstTouchY = Input.touches[0].position.y;
 
-                if ((isPlayer1 && (deviceIsFarSide > Input.touches[1].position.y))
-                    || (!isPlayer1 && (deviceIsFarSide < Input.touches[1].position.y)))
+                if ((isPlayer1 && (firstTouchY > Input.touches[1].position.y))
+                    || (!isPlayer1 && (firstTouchY < Input.touches[1].position.y)))
                 {//カメラから離れている方がPlayer1なら
                     mousePos = Input.touches[1].position;
                 }
@@ -235,11 +235,11 @@ public class PlayerRacket : RacketBase
         // Steps the ball's motion forward until it reaches the racket's depth; racket z -1.5, ball
         // z 1.0 and movePos z -0.5 give 5 steps, so hitPos x 0.2 with movePos x 0.1 lands at x
         // 0.7.
-        float temp = (transform.position.z - ball.transform.position.z) / movePos.z;
+        float steps = (transform.position.z - ball.transform.position.z) / movePos.z;
 
-        float x = hitPos.x + movePos.x * temp;
+        float x = hitPos.x + movePos.x * steps;
 
-        Vector3 racketNextPos = new Vector3(x, 0, hitPos.z + movePos.z * temp);
+        Vector3 racketNextPos = new Vector3(x, 0, hitPos.z + movePos.z * steps);
         ChasePosSet(x);
 
         // Past distanceGiveUp the racket gives up, and the previous move target and timer are left
@@ -443,7 +443,7 @@ public class PlayerRacket : RacketBase
         bool smash = false;
         // Read before smashCheck is overwritten below, so stamina cost depends on whether the
         // incoming ball was a smash.
-        bool hardSushygt = ball.smashCheck;
+        bool smashReceived = ball.smashCheck;
         string soundName = SoundName.Se.SE_RacketHit.ToString();
         resultPower = Vector3.zero;
         float checkNumber = 0;
@@ -652,8 +652,8 @@ public class PlayerRacket : RacketBase
                         resultPower = new Vector3(resultPower.x, resultPower.y, resultPower.z / 1.2f);
                         calculation = addPower.z / (serveTossAddMathf * 2);
 
-                        float temp1 = (ballPos.y - defalsYPosition) / 50;
-                        setZDown = calculation + temp1;
+                        float heightDown = (ballPos.y - defalsYPosition) / 50;
+                        setZDown = calculation + heightDown;
                     }
                     else
                     {//投書無し
@@ -695,7 +695,7 @@ public class PlayerRacket : RacketBase
         ball.TrailSet(true, rottateAngle, trailCheck);
 
         float staminaNumber = 1;
-        if (hardSushygt)
+        if (smashReceived)
         {
             staminaNumber = 10f;
         }
@@ -766,11 +766,11 @@ public class PlayerRacket : RacketBase
     private float GetCurveAgnle(Vector3 startPos, Vector3 endPos)
     {
         float x = endPos.x - startPos.x;
-        float y = endPos.z - startPos.z;
+        float z = endPos.z - startPos.z;
 
         // Atan2(x, z) measures from the +z axis: 0 is straight forward, positive angles lean
         // toward +x, range -180 to 180 degrees.
-        float theta = Mathf.Atan2(x, y);
+        float theta = Mathf.Atan2(x, z);
         return theta * Mathf.Rad2Deg;
     }
 
