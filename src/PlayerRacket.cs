@@ -263,15 +263,15 @@ public class PlayerRacket : RacketBase
     {
         // Tilt is 30 degrees per unit of depth from z -1.5, clamped to ±30; z -0.5 gives 30 and z
         // -3 gives -30, mirrored for a pen grip.
-        float value = transform.position.z - -1.5f;
-        float rotateSpeed = 30f;
-        rotateSpeed = rotateSpeed * value;
-        rotateSpeed = Mathf.Clamp(rotateSpeed, -30, 30);
+        float depth = transform.position.z - -1.5f;
+        float tilt = 30f;
+        tilt = tilt * depth;
+        tilt = Mathf.Clamp(tilt, -30, 30);
         if (isRacketPen)
         {
-            rotateSpeed = -rotateSpeed;
+            tilt = -tilt;
         }
-        modelChild.transform.localRotation = Quaternion.Euler(new Vector3(rotateSpeed, modelChild.transform.localEulerAngles.y, modelChild.transform.localEulerAngles.z));
+        modelChild.transform.localRotation = Quaternion.Euler(new Vector3(tilt, modelChild.transform.localEulerAngles.y, modelChild.transform.localEulerAngles.z));
     }
 
     /// <summary>
