@@ -128,29 +128,29 @@ public class CoinHit : MonoBehaviour
         }
 
         // 横
-        float co = 0;   // 少しずらした時ようの変数
+        float offset = 0;   // 少しずらした時ようの変数
         int rand = UnityEngine.Random.Range(0, 5);
         // Maps the column onto -0.5..0.5; with vc 12 and c 6 the shift is 0.25.
         float coinShiftNum = 0.5f / vc * c;
         if (rand < 4)
         {
             // ５分の4の確率でずらす
-            co = UnityEngine.Random.Range(0, 0.2f);
+            offset = UnityEngine.Random.Range(0, 0.2f);
             if (c < 0)
             {
-                coinShiftNum += -co;
+                coinShiftNum += -offset;
             }
             else if(c > 0)
             {
-                coinShiftNum += co;
+                coinShiftNum += offset;
             }
             else if ((c) % 2 == 1)
             {
-                coinShiftNum += -co;
+                coinShiftNum += -offset;
             }
             else
             {
-                coinShiftNum += co;
+                coinShiftNum += offset;
             }
         }
 
@@ -158,10 +158,10 @@ public class CoinHit : MonoBehaviour
         coinShiftNum = Mathf.Clamp(coinShiftNum, -0.6f, 0.6f);
 
         // 縦
-        co = Random.Range(-0.1f, 0.1f);
+        offset = Random.Range(-0.1f, 0.1f);
 
         // Row 1..4 maps to 0.25..1.0 plus up to ±0.1, then clamped to 0.25..1.25.
-        row = 0.25f * r + co;
+        row = 0.25f * r + offset;
         row = Mathf.Clamp(row, 0.25f, 1.25f);
 
         if(coinEmergenceSet.player1SpaceEmergence)
