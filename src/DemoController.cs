@@ -178,10 +178,10 @@ public class DemoController : MonoBehaviour
         StartCoroutine(BlurOff());
     }
 
-    void NextTutorialTextWrite(Text text, string character)
+    void NextTutorialTextWrite(Text text, string message)
     {
         if (text == null) { return; }
-        text.text = character;
+        text.text = message;
     }
 
     IEnumerator DemoStart()
