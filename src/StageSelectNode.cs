@@ -134,14 +134,14 @@ public class StageSelectNode : MonoBehaviour
 
         nodeActiveParent.GetComponent<RectTransform>().localPosition = new Vector3(50, 0, 0);
 
-        int clear = 0;
+        int stageNumber = 0;
 
         this.manager = manager;
 
         this.stageID = stageID;
 
         // Save data and labels use one-based numbers, so stage ID 0 is shown and stored as 1.
-        clear = stageID + 1;
+        stageNumber = stageID + 1;
 
         this.stageType = stageType;
         this.stageTypeNumber = stageTypeNumber;
@@ -158,7 +158,7 @@ public class StageSelectNode : MonoBehaviour
             lockUI.gameObject.SetActive(true);
             state = lockUI;
         }
-        else if (SaveData.StageClearLoad(clear) == 1)
+        else if (SaveData.StageClearLoad(stageNumber) == 1)
         {
             nextUI.gameObject.SetActive(false);
             clearUI.gameObject.SetActive(true);
@@ -178,11 +178,11 @@ public class StageSelectNode : MonoBehaviour
 
         if (stageType == 2)
         {
-            state.TableImageSet(clear, manager.trainingImages[stageTypeNumber], (int)EnemyAI.aiPara[enemyNumber].country);
+            state.TableImageSet(stageNumber, manager.trainingImages[stageTypeNumber], (int)EnemyAI.aiPara[enemyNumber].country);
         }
         else
         {
-            state.TableImageSet(clear, manager.tableImages[stageTypeNumber], (int)EnemyAI.aiPara[enemyNumber].country);
+            state.TableImageSet(stageNumber, manager.tableImages[stageTypeNumber], (int)EnemyAI.aiPara[enemyNumber].country);
         }
 
         scoreCount = score;
@@ -197,7 +197,7 @@ public class StageSelectNode : MonoBehaviour
         // and index 1 does not.
         for (int i = 0; i < RacketData.UnLockNumberStage.Length; i++)
         {
-            if (clear == RacketData.UnLockNumberStage[i])
+            if (stageNumber == RacketData.UnLockNumberStage[i])
             {
                 if (manager.RacketOpenCount <= i) { isOpenRacket = true; }
                 break;
