@@ -170,13 +170,13 @@ public class StageSelectNode : MonoBehaviour
 
         // Training stages (type 2) have no opponent, so enemy 0 is used only to get a country
         // image.
-        if (stageType == 2)
+        if (stageType == (int)StageMst.StageType.TrainingStage)
         {
             enemyNumber = 0;
             this.enemyNumber = 0;
         }
 
-        if (stageType == 2)
+        if (stageType == (int)StageMst.StageType.TrainingStage)
         {
             state.TableImageSet(stageNumber, manager.trainingImages[stageTypeNumber], (int)EnemyAI.aiPara[enemyNumber].country);
         }
@@ -218,7 +218,7 @@ public class StageSelectNode : MonoBehaviour
         GameControllerBase.StageGame = true;
 
         // Type 2 is training, type 1 a gimmick match, anything else a normal match.
-        if (stageType == 2)
+        if (stageType == (int)StageMst.StageType.TrainingStage)
         {
             StageMst.TrainingStageCheck = true;
 
@@ -238,7 +238,7 @@ public class StageSelectNode : MonoBehaviour
 
             StageMst.TrainingStageCheck = false;
 
-            if (stageType == 1)
+            if (stageType == (int)StageMst.StageType.GimmickStage)
             {
                 PlayGameController.GimmickGame = true;
                 PlayGameController.GimmickNumber = stageTypeNumber;
