@@ -195,7 +195,7 @@ public class StageSelectManager : MonoBehaviour
         // of other types are passed over without ending the count.
         for(int i = 0; i < rackets.Length; i++)
         {
-            if (rackets[i].getType == 0)
+            if (rackets[i].getType == RacketInfoToStruct.UnlockType.NORMAL)
             {
                 if(SaveData.RacketOpenLoad(rackets[i].racketID) == 1)
                 {
