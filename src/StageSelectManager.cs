@@ -222,10 +222,10 @@ public class StageSelectManager : MonoBehaviour
         // created newest first and stage 0 ends up at the bottom of the list.
         for (int i = 0; i < stageMsts.Length; i++)
         {
-            int _i = stageMsts.Length - i - 1;
+            int stageIndex = stageMsts.Length - i - 1;
 
             //未開放のステージだったら表示させない
-            if(maxStage + 1 <= _i)
+            if(maxStage + 1 <= stageIndex)
             {
                 // Only stages 0 through MaxClearStage get a row, so the row count is MaxClearStage
                 // + 1, capped at the table length of 1000.
@@ -234,29 +234,29 @@ public class StageSelectManager : MonoBehaviour
 
             //一つ前のステージがクリア済みだったら開放フラグを入れる
             bool openCheck = false;
-            if (maxStage < _i)
+            if (maxStage < stageIndex)
             {
                 openCheck = true;
             }
 
             // nextStatgeNumber is set only when MaxClearStage is a valid table index. Once every
             // stage is cleared, no index matches, and ScrollSet handles that case separately.
-            if (maxStage == _i)
+            if (maxStage == stageIndex)
             {
-                nextStatgeNumber = _i;
+                nextStatgeNumber = stageIndex;
             }
 
-            StageSelectNode setObj = Instantiate(stageListNodeOriginal);
-            setObj.transform.SetParent(stageListNodeOriginal.transform.parent);
+            StageSelectNode node = Instantiate(stageListNodeOriginal);
+            node.transform.SetParent(stageListNodeOriginal.transform.parent);
             // SetParent keeps world scale by default, so the local scale is reset to 1 to match
             // the parent's layout.
-            setObj.transform.localScale = new Vector3(1, 1, 1);
+            node.transform.localScale = new Vector3(1, 1, 1);
             try
             {
-                setObj.SelectNodeSet(this, stageMsts[_i].stageID, (int)stageMsts[_i].stageType, stageMsts[_i].stageNumber, stageMsts[_i].enemyNumber,
-                stageMsts[_i].score, stageMsts[_i].set, stageMsts[_i].trainingLevel, stageMsts[_i].trainingTime, openCheck);
-                stageSelectNodes.Add(setObj);
-                setObj.gameObject.SetActive(true);
+                node.SelectNodeSet(this, stageMsts[stageIndex].stageID, (int)stageMsts[stageIndex].stageType, stageMsts[stageIndex].stageNumber, stageMsts[stageIndex].enemyNumber,
+                stageMsts[stageIndex].score, stageMsts[stageIndex].set, stageMsts[stageIndex].trainingLevel, stageMsts[stageIndex].trainingTime, openCheck);
+                stageSelectNodes.Add(node);
+                node.gameObject.SetActive(true);
             }
             catch
             {
@@ -267,9 +267,9 @@ public class StageSelectManager : MonoBehaviour
             // One jump button per block of selectCountNumber stages, plus one for stage 0. With
             // MaxClearStage 250 and the default of 100, buttons are made for 199, 99 and 0, in
             // that order.
-            if((stageMsts[_i].stageID + 1) % selectCountNumber == 0 ||　_i == 0)
+            if((stageMsts[stageIndex].stageID + 1) % selectCountNumber == 0 ||　stageIndex == 0)
             {
-                ScrollSelectIns(stageMsts[_i].stageID);
+                ScrollSelectIns(stageMsts[stageIndex].stageID);
             }
         }
 
@@ -441,11 +441,11 @@ public class StageSelectManager : MonoBehaviour
 
     public void ScrollSelectIns(int number)
     {
-        StageSelectScroll setObj = Instantiate(scrollSelectNodeOriginal);
-        setObj.transform.SetParent(scrollSelectNodeOriginal.transform.parent);
-        setObj.transform.localScale = new Vector3(1, 1, 1);
-        setObj.InstantiateSet(number);
-        setObj.gameObject.SetActive(true);
+        StageSelectScroll scrollButton = Instantiate(scrollSelectNodeOriginal);
+        scrollButton.transform.SetParent(scrollSelectNodeOriginal.transform.parent);
+        scrollButton.transform.localScale = new Vector3(1, 1, 1);
+        scrollButton.InstantiateSet(number);
+        scrollButton.gameObject.SetActive(true);
     }
 
     /// <summary>
