@@ -462,26 +462,26 @@ public class StageSelectManager : MonoBehaviour
         // The start point comes from SelectStageID, not from the bar's current value. With 400
         // rows and SelectStageID 250, the start is 250 / 399.
         scrollStartValue = (float)SelectStageID / (float)(stageSelectNodes.Count - 1);
-        int i = -skipCount;
+        int step = -skipCount;
         if (upSkip)
         {
-            i = skipCount;
+            step = skipCount;
         }
         // Target stage, kept inside the row range. With 400 rows, 250 moving up becomes 350, 350
         // moving up becomes 399, and 50 moving down becomes 0.
-        int nextSID = Mathf.Clamp(SelectStageID + i, 0, stageSelectNodes.Count - 1);
+        int nextSID = Mathf.Clamp(SelectStageID + step, 0, stageSelectNodes.Count - 1);
 
-        int pnc = 1;
-        if(i < 0)
+        int direction = 1;
+        if(step < 0)
         {
-            pnc = -1;
+            direction = -1;
         }
         // Walks skipCount + 5 (105) stages in the skip direction from the current one, so rows a
         // few steps past the landing point are also switched on. Steps that fall outside the row
         // range are skipped.
         for (int u = 0; u < skipCount + 5; u++)
         {
-            int next = SelectStageID + u * pnc;
+            int next = SelectStageID + u * direction;
             if(next < 0 || next >= stageSelectNodes.Count)
             {
                 continue;
@@ -515,10 +515,10 @@ public class StageSelectManager : MonoBehaviour
         }
 
         scrollStartValue = (float)SelectStageID / (float)(stageSelectNodes.Count - 1);
-        // i cancels out in the next line, so the target is simply selectNumber kept within
+        // step cancels out in the next line, so the target is simply selectNumber kept within
         // 0..Count - 1.
-        int i = selectNumber - SelectStageID;
-        int nextSID = Mathf.Clamp(SelectStageID + i, 0, stageSelectNodes.Count - 1);
+        int step = selectNumber - SelectStageID;
+        int nextSID = Mathf.Clamp(SelectStageID + step, 0, stageSelectNodes.Count - 1);
         scrollEndValue = (float)nextSID / (float)(stageSelectNodes.Count - 1);
         skipTime = 0;
         skipScroll = true;
