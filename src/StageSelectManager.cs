@@ -308,8 +308,7 @@ public class StageSelectManager : MonoBehaviour
         // Maps a stage ID onto the 0..1 bar, with stage 0 at 0. When every row was built, Count -
         // 1 equals nextStatgeNumber and this gives 1; for example, MaxClearStage 150 gives 151
         // rows and 150 / 150. A single row (stage 0) gives 0 / 1.
-        float valueCount = (float)nextStatgeNumber / (float)Mathf.Max(1, stageSelectNodes.Count - 1);
-        scrollbar.value = valueCount;
+        scrollbar.value = (float)nextStatgeNumber / (float)Mathf.Max(1, stageSelectNodes.Count - 1);
     }
 
     /// <summary>
