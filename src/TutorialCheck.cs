@@ -510,12 +510,12 @@ public class TutorialCheck : MonoBehaviour
         }
         if (getText != null)
         {
-            string text = addNumber + "コイン獲得しました";
+            string message = addNumber + "コイン獲得しました";
             if (Language.NowLanguage == Language.LANGUAGE.English)
             {
-                text = "I got " + addNumber + " coins";
+                message = "I got " + addNumber + " coins";
             }
-            getText.text = text;
+            getText.text = message;
         }
     }
     //送信処理
