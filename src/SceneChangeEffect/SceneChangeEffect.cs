@@ -11,7 +11,7 @@ namespace SceneChangeEffect
 		[SerializeField]
 		private CanvasGroup image = null;
 
-		private float color = 0f;
+		private float alpha = 0f;
 		[SerializeField]
 		private float speed = 0.001f;
 
@@ -26,9 +26,9 @@ namespace SceneChangeEffect
 			DontDestroyOnLoad (gameObject);
 			// This reading of alpha is overwritten on the next line. Only the forced value of 1 is
 			// used.
-			color = image.alpha;
-			color = 1f;
-			image.alpha = color;
+			alpha = image.alpha;
+			alpha = 1f;
+			image.alpha = alpha;
 		}
 
 		/// <summary>
@@ -38,9 +38,9 @@ namespace SceneChangeEffect
 		{
 			gameObject.SetActive (true);
 			DontDestroyOnLoad (gameObject);
-			color = image.alpha;
-			color = 0f;
-			image.alpha = color;
+			alpha = image.alpha;
+			alpha = 0f;
+			image.alpha = alpha;
 		}
 
 		/// <summary>
@@ -51,13 +51,13 @@ namespace SceneChangeEffect
 		{
 			// The step is per call, not scaled by time, so fade length depends on frame rate. At
 			// speed 0.001, a full fade takes 1000 frames.
-			color -= speed;
-			if (color <= 0f) {
-				color = 0f;
-				image.alpha = color;
+			alpha -= speed;
+			if (alpha <= 0f) {
+				alpha = 0f;
+				image.alpha = alpha;
 				return true;
 			}
-			image.alpha = color;
+			image.alpha = alpha;
 			return false;
 		}
 
@@ -67,13 +67,13 @@ namespace SceneChangeEffect
 		/// <returns>徐々に表示され終わった場合、trueを返す</returns>
 		public bool LoadEffectOut()
 		{
-			color += speed;
-			if (color >= 1f) {
-				color = 1f;
-				image.alpha = color;
+			alpha += speed;
+			if (alpha >= 1f) {
+				alpha = 1f;
+				image.alpha = alpha;
 				return true;
 			}
-			image.alpha = color;
+			image.alpha = alpha;
 			return false;
 		}
 
