@@ -178,25 +178,16 @@ public class AdInterstitial : AdEventBase
     /// </summary>
     private bool IsIronSourceShow()
     {
-        bool result = false;
-        int num = 0;
+        int percent = 0;
         if (GameControllerBase.StageGame)
         {
-            num = ServerSave.IronSourceParcentStageParcent;
+            percent = ServerSave.IronSourceParcentStageParcent;
         }
         else
         {
-            num = ServerSave.IronSourceParcentWorldTourParcent;
+            percent = ServerSave.IronSourceParcentWorldTourParcent;
         }
-        int num2 = Random.Range(0, 100);
-        if (num > num2)
-        {
-            result = true;
-        }
-        else
-        {
-            result = false;
-        }
-        return result;
+        int roll = Random.Range(0, 100);
+        return percent > roll;
     }
 }
