@@ -62,48 +62,48 @@ public class AdjustAspect : MonoBehaviour
             Debug.Log("cameraが設定されていません。");
             return;
         }
-        Vector3 zero = Vector3.zero;
+        Vector3 targetAspect = Vector3.zero;
         if (width > height)
         {
-            zero.Set(width, height, height / width);
+            targetAspect.Set(width, height, height / width);
         }
         else
         {
-            zero.Set(width, height, width / height);
+            targetAspect.Set(width, height, width / height);
         }
-        Vector3 vector3 = Vector3.zero;
+        Vector3 screenAspect = Vector3.zero;
         if ((float)Screen.width > (float)Screen.height)
         {
-            vector3.Set((float)Screen.width, (float)Screen.height, (float)Screen.height / (float)Screen.width);
+            screenAspect.Set((float)Screen.width, (float)Screen.height, (float)Screen.height / (float)Screen.width);
         }
         else
         {
-            vector3.Set((float)Screen.width, (float)Screen.height, (float)Screen.width / (float)Screen.height);
+            screenAspect.Set((float)Screen.width, (float)Screen.height, (float)Screen.width / (float)Screen.height);
         }
-        Vector2 vector2 = Vector2.zero;
+        Vector2 viewportSize = Vector2.zero;
         // The screen is more elongated than the target, so its long side is trimmed.
-        if (zero.z > vector3.z)
+        if (targetAspect.z > screenAspect.z)
         {
-            if (vector3.x > vector3.y)
+            if (screenAspect.x > screenAspect.y)
             {
-                vector2.Set(vector3.y / zero.y * zero.x / vector3.x, 1f);
+                viewportSize.Set(screenAspect.y / targetAspect.y * targetAspect.x / screenAspect.x, 1f);
             }
             else
             {
-                vector2.Set(1f, vector3.x / zero.x * zero.y / vector3.y);
+                viewportSize.Set(1f, screenAspect.x / targetAspect.x * targetAspect.y / screenAspect.y);
             }
         }
-        else if (zero.x > zero.y)
+        else if (targetAspect.x > targetAspect.y)
         {
             // The screen is no more elongated than the target, so the axis that shrinks follows
             // the target's orientation.
-            vector2.Set(1f, vector3.x / zero.x * zero.y / vector3.y);
+            viewportSize.Set(1f, screenAspect.x / targetAspect.x * targetAspect.y / screenAspect.y);
         }
-        else if (zero.x < zero.y)
+        else if (targetAspect.x < targetAspect.y)
         {
-            vector2.Set(vector3.y / zero.y * zero.x / vector3.x, 1f);
+            viewportSize.Set(screenAspect.y / targetAspect.y * targetAspect.x / screenAspect.x, 1f);
         }
-        camera.rect = new Rect((1f - vector2.x) * 0.5f, (1f - vector2.y) * 0.5f, vector2.x, vector2.y);
+        camera.rect = new Rect((1f - viewportSize.x) * 0.5f, (1f - viewportSize.y) * 0.5f, viewportSize.x, viewportSize.y);
     }
 
     public static void Adjust(Camera camera)
