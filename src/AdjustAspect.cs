@@ -123,8 +123,8 @@ public class AdjustAspect : MonoBehaviour
             Debug.Log("cameraが設定されていません。");
             return;
         }
-        Camera component = camera.GetComponent<Camera>();
-        if (component == null)
+        Camera cameraComponent = camera.GetComponent<Camera>();
+        if (cameraComponent == null)
         {
             Debug.Log("gameObjectにCameraのComponentが付いていません。");
             return;
@@ -141,12 +141,12 @@ public class AdjustAspect : MonoBehaviour
             Debug.Log("cameraが設定されていません。");
             return;
         }
-        Camera component = camera.GetComponent<Camera>();
-        if (component == null)
+        Camera cameraComponent = camera.GetComponent<Camera>();
+        if (cameraComponent == null)
         {
             Debug.Log("gameObjectにCameraのComponentが付いていません。");
             return;
         }
-        AdjustAspect.Adjust(component, width, height);
+        AdjustAspect.Adjust(cameraComponent, width, height);
     }
 }
