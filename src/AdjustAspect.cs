@@ -113,7 +113,7 @@ public class AdjustAspect : MonoBehaviour
             Debug.Log("cameraが設定されていません。");
             return;
         }
-        AdjustAspect.Adjust(camera, 9f, 16f);
+        AdjustAspect.Adjust(camera, Width, Height);
     }
 
     public static void Adjust(GameObject camera)
@@ -131,7 +131,7 @@ public class AdjustAspect : MonoBehaviour
         }
         // Passes the GameObject to the four-argument GameObject overload, so the Camera lookup
         // runs a second time there.
-        AdjustAspect.Adjust(camera, 9f, 16f);
+        AdjustAspect.Adjust(camera, Width, Height);
     }
 
     public static void Adjust(GameObject camera, float width, float height)
