@@ -47,12 +47,10 @@ public class DialogOpenClose : MonoBehaviour
         dialogFrameOpenAnim = Resources.Load<Animator>(dialogFrameOpenAnimPath);
         string dialogFilterOpenAnimPath = "Animation/DialogFilterOpenAnimation";
         dialogFilterOpenAnim = Resources.Load<Animator>(dialogFilterOpenAnimPath);
-        // The variable names are crossed, but each load goes to the correct field: frame close to
-        // dialogFrameCloseAnim, filter close to dialogFilterCloseAnim.
-        string dialogFilterCloseAnimPath = "Animation/DialogFrameCloseAnimation";
-        dialogFrameCloseAnim = Resources.Load<Animator>(dialogFilterCloseAnimPath);
-        string dialogFrameCloseAnimPath = "Animation/DialogFilterCloseAnimation";
-        dialogFilterCloseAnim = Resources.Load<Animator>(dialogFrameCloseAnimPath);
+        string dialogFrameCloseAnimPath = "Animation/DialogFrameCloseAnimation";
+        dialogFrameCloseAnim = Resources.Load<Animator>(dialogFrameCloseAnimPath);
+        string dialogFilterCloseAnimPath = "Animation/DialogFilterCloseAnimation";
+        dialogFilterCloseAnim = Resources.Load<Animator>(dialogFilterCloseAnimPath);
 
         frameAnim.runtimeAnimatorController = dialogFrameOpenAnim.runtimeAnimatorController;
         backFilterAnim.runtimeAnimatorController = dialogFilterOpenAnim.runtimeAnimatorController;
