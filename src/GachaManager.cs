@@ -124,18 +124,18 @@ public class GachaManager : MonoBehaviour
     public void GachaStart()
     {
         //当選するラケットを抽選
-        int racketRoom  = Random.Range(0, gachaNumberList.Count);
+        int racketNumber  = Random.Range(0, gachaNumberList.Count);
 
         //当選した番号から該当するラケットのIDを作成し、所持情報を更新
-        racketRoom = gachaNumberList[racketRoom];
-        int racketID = racketDatas[racketRoom].racketID;
+        racketNumber = gachaNumberList[racketNumber];
+        int racketID = racketDatas[racketNumber].racketID;
         if (SaveData.RacketOpenLoad(racketID) == 0)
         {
-            NewRacketGet(racketRoom, racketID);
+            NewRacketGet(racketNumber, racketID);
         }
         else
         {
-            RacketLevelUp(racketRoom, racketID);
+            RacketLevelUp(racketNumber, racketID);
         }
         //ガチャの価格分をコイン数から減算
         SaveData.CoinCount -= ServerSave.GachaPrice;
@@ -146,9 +146,9 @@ public class GachaManager : MonoBehaviour
         managerBackAction = OldMainManager.GetBackAction();
         OldMainManager.SetBackAction(GachaSkip);
         // The level is read after the unlock or level-up, so the log records the new state.
-        GachaResult(racketRoom, racketID, SaveData.RacketLevelLoad(racketID));
+        GachaResult(racketNumber, racketID, SaveData.RacketLevelLoad(racketID));
 
-        skipRacketNumber = racketRoom;
+        skipRacketNumber = racketNumber;
     }
 
     public void GahcaOneMore()
