@@ -59,7 +59,7 @@ public class GachaManager : MonoBehaviour
     /// shown.
     /// </summary>
     int skipRacketNumber;
-    Coroutine col;
+    Coroutine resultCoroutine;
 
     private void Awake()
     {
@@ -280,7 +280,7 @@ public class GachaManager : MonoBehaviour
         PercentCheckDialogOff();
 
         // Kept so that GachaSkip can stop this coroutine before the 3.1 second delay ends.
-        col = StartCoroutine(ResultActive(racketNumber));
+        resultCoroutine = StartCoroutine(ResultActive(racketNumber));
 
         SendResult(racketID, racketLevel);
 
@@ -312,7 +312,7 @@ public class GachaManager : MonoBehaviour
     public void GachaSkip()
     {
         // If the coroutine has already finished, ResultAction runs a second time.
-        StopCoroutine(col);
+        StopCoroutine(resultCoroutine);
         ResultAction(skipRacketNumber);
     }
 
