@@ -73,7 +73,7 @@ public class GachaManager : MonoBehaviour
     {
         // Stays false when every getType 1 racket is at max level; both draw buttons are then
         // hidden.
-        bool check = false;
+        bool canDraw = false;
 
         for (int i = 0; i < racketDatas.Length; i++)
         {
@@ -81,12 +81,12 @@ public class GachaManager : MonoBehaviour
             if (racketDatas[i].getType == 1)
                 if(SaveData.RacketLevelLoad(racketDatas[i].racketID) < maxLevel)
                 {
-                    check = true;
+                    canDraw = true;
                     break;
                 }
         }
         
-        if (check == false)
+        if (canDraw == false)
         {
             gachaButton.SetActive(false);
             gachaOneMoreButton.SetActive(false);
