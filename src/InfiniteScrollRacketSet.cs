@@ -51,7 +51,7 @@ public class InfiniteScrollRacketSet : MonoBehaviour
         // limitingOver is set only when the pool filled completely.
         for (int i = 0; i < infinitNumbers.Count && i < insNodeNumber; i++)
 		{
-			InfiniteScrollRacketNode node = Instantiate(nodeOriginal) as InfiniteScrollRacketNode;
+			InfiniteScrollRacketNode node = Instantiate(nodeOriginal);
 			node.transform.SetParent(nodeOriginal.transform.parent);
 			node.transform.localScale = new Vector3(1, 1, 1);
 			node.transform.localEulerAngles = Vector3.zero;
