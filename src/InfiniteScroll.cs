@@ -79,19 +79,19 @@ public class InfiniteScroll : MonoBehaviour
 		// moved to that side first so scrolling both ways works right away.
 		if( startNumber == 0 )	
 		{
-			RectTransform temp = nodeList[nodeList.Count - 1];
+			RectTransform warpNode = nodeList[nodeList.Count - 1];
 
 			// Index 1 is used, not 0. The comment about a zero-size element implies sibling 0 is
 			// something else, which this code assumes.
-			temp.transform.SetSiblingIndex( 1 );	//大きさが0の要素との行列入れ替え。0番目で行列入れ替えした際に余計な表示が入るため
+			warpNode.transform.SetSiblingIndex( 1 );	//大きさが0の要素との行列入れ替え。0番目で行列入れ替えした際に余計な表示が入るため
 
 			if( height )
 			{
-				temp.transform.localPosition = new Vector2( temp.transform.localPosition.x, -nodeSize.y );		//大きさが0の要素の配置。下から
+				warpNode.transform.localPosition = new Vector2( warpNode.transform.localPosition.x, -nodeSize.y );		//大きさが0の要素の配置。下から
 			}
 			else
 			{
-				temp.transform.localPosition = new Vector2( -nodeSize.x,temp.transform.localPosition.y );		//大きさが0の要素の配置。右から
+				warpNode.transform.localPosition = new Vector2( -nodeSize.x,warpNode.transform.localPosition.y );		//大きさが0の要素の配置。右から
 			}
 
 			for( int i = nodeList.Count - 1; i >= 0; i-- )
@@ -102,7 +102,7 @@ public class InfiniteScroll : MonoBehaviour
 				}
 				else
 				{
-					nodeList[i] = temp;				//大きさが0の要素の参照を調整して入れ替え
+					nodeList[i] = warpNode;				//大きさが0の要素の参照を調整して入れ替え
 				}
 			}
 
@@ -113,19 +113,19 @@ public class InfiniteScroll : MonoBehaviour
 		}
 		else if( startNumber == nodeList.Count - 1 )
 		{
-			RectTransform temp = nodeList[0];
+			RectTransform warpNode = nodeList[0];
 
-			temp.transform.SetSiblingIndex( nodeList.Count );	//大きさが0。configの数無いから補正
+			warpNode.transform.SetSiblingIndex( nodeList.Count );	//大きさが0。configの数無いから補正
 
 			if( height )
 			{
-				temp.transform.localPosition =
-					new Vector2(temp.transform.localPosition.x, nodeSize.y * nodeList.Count);	//大きさが0。上から
+				warpNode.transform.localPosition =
+					new Vector2(warpNode.transform.localPosition.x, nodeSize.y * nodeList.Count);	//大きさが0。上から
 			}
 			else
 			{
-				temp.transform.localPosition =
-					new Vector2( nodeSize.x * nodeList.Count, temp.transform.localPosition.y );	//大きさが0。左から
+				warpNode.transform.localPosition =
+					new Vector2( nodeSize.x * nodeList.Count, warpNode.transform.localPosition.y );	//大きさが0。左から
 			}
 
 			for( int i = 0; i < nodeList.Count; i++ )
@@ -136,7 +136,7 @@ public class InfiniteScroll : MonoBehaviour
 				}
 				else
 				{
-					nodeList[i] = temp;
+					nodeList[i] = warpNode;
 				}
 			}
 
@@ -200,10 +200,10 @@ public class InfiniteScroll : MonoBehaviour
 			// This keeps the window centred on the viewport.
 			if( viewPort.localPosition.y <= topChengePos )
 			{
-				RectTransform temp = nodeList[0];
+				RectTransform warpNode = nodeList[0];
 
-				temp.transform.SetSiblingIndex( nodeList.Count );
-				temp.transform.localPosition = new Vector2( temp.transform.localPosition.x, topSetPos );
+				warpNode.transform.SetSiblingIndex( nodeList.Count );
+				warpNode.transform.localPosition = new Vector2( warpNode.transform.localPosition.x, topSetPos );
 
 				topSetPos += nodeSize.y;
 				downSetPos += nodeSize.y;
@@ -216,7 +216,7 @@ public class InfiniteScroll : MonoBehaviour
 					}
 					else
 					{
-						nodeList[i] = temp;
+						nodeList[i] = warpNode;
 					}
 				}
 
@@ -225,12 +225,12 @@ public class InfiniteScroll : MonoBehaviour
 			}
 			else if( viewPort.localPosition.y >= downChengePos )
 			{
-				RectTransform temp = nodeList[nodeList.Count - 1];
+				RectTransform warpNode = nodeList[nodeList.Count - 1];
 
 				// Index 1 is used to match the start-up layout, where the same reserved first
 				// child is assumed.
-				temp.transform.SetSiblingIndex( 1 );
-				temp.transform.localPosition = new Vector2( temp.transform.localPosition.x,downSetPos );
+				warpNode.transform.SetSiblingIndex( 1 );
+				warpNode.transform.localPosition = new Vector2( warpNode.transform.localPosition.x,downSetPos );
 
 				topSetPos -= nodeSize.y;
 				downSetPos -= nodeSize.y;
@@ -243,7 +243,7 @@ public class InfiniteScroll : MonoBehaviour
 					}
 					else
 					{
-						nodeList[i] = temp;
+						nodeList[i] = warpNode;
 					}
 				}
 				topChengePos += nodeSize.y;
@@ -254,12 +254,12 @@ public class InfiniteScroll : MonoBehaviour
 		{
 			if( viewPort.localPosition.x <= rightChengePos )
 			{
-				RectTransform temp = nodeList[0];
+				RectTransform warpNode = nodeList[0];
 
-				temp.transform.SetSiblingIndex( nodeList.Count );
+				warpNode.transform.SetSiblingIndex( nodeList.Count );
 				// The cross-axis position is forced to 0 here, while the vertical branch keeps the
 				// node's existing x.
-				temp.transform.localPosition = new Vector2( rightSetPos, 0 );
+				warpNode.transform.localPosition = new Vector2( rightSetPos, 0 );
 
 				leftSetPos += nodeSize.x;
 				rightSetPos += nodeSize.x;
@@ -272,7 +272,7 @@ public class InfiniteScroll : MonoBehaviour
 					}
 					else
 					{
-						nodeList[i] = temp;
+						nodeList[i] = warpNode;
 					}
 				}
 				leftChengePos -= nodeSize.x;
@@ -280,10 +280,10 @@ public class InfiniteScroll : MonoBehaviour
 			}
 			else if( viewPort.localPosition.x >= leftChengePos )
 			{
-				RectTransform temp = nodeList[nodeList.Count - 1];
+				RectTransform warpNode = nodeList[nodeList.Count - 1];
 
-				temp.transform.SetSiblingIndex( 1 );
-				temp.transform.localPosition = new Vector2( leftSetPos,0 );
+				warpNode.transform.SetSiblingIndex( 1 );
+				warpNode.transform.localPosition = new Vector2( leftSetPos,0 );
 
 				leftSetPos -= nodeSize.x;
 				rightSetPos -= nodeSize.x;
@@ -296,7 +296,7 @@ public class InfiniteScroll : MonoBehaviour
 					}
 					else
 					{
-						nodeList[i] = temp;
+						nodeList[i] = warpNode;
 					}
 				}
 				leftChengePos += nodeSize.x;
