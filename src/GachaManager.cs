@@ -173,7 +173,7 @@ public class GachaManager : MonoBehaviour
         float per = 100f / gachaNumberList.Count;
         per = Mathf.Floor(per * 1000) / 1000;
         string percent = per.ToString() + "%";
-        string name = string.Empty;
+        string racketName = string.Empty;
 
         // Nodes are only created once; GachaResult destroys them when the pool is reset so the
         // count can change.
@@ -190,14 +190,14 @@ public class GachaManager : MonoBehaviour
         {
             if (Language.NowLanguage == Language.LANGUAGE.Japanese)
             {
-                name = racketDatas[gachaNumberList[i]].name;
+                racketName = racketDatas[gachaNumberList[i]].name;
             }
             else
             {
-                name = racketDatas[gachaNumberList[i]].nameEng;
+                racketName = racketDatas[gachaNumberList[i]].nameEng;
             }
 
-            percentList[i].PercentSet(name, percent);
+            percentList[i].PercentSet(racketName, percent);
             percentList[i].gameObject.SetActive(true);
         }
 
