@@ -35,8 +35,8 @@ public class AdBanner : AdEventBase
         // showing, so Close is called every frame in those scenes until then.
         if (this.showing)
         {
-            string name = SceneManager.GetActiveScene().name;
-            if (name == SceneName.OffLineBattle.ToString() || name == SceneName.OffLineBattleSetting.ToString())
+            string sceneName = SceneManager.GetActiveScene().name;
+            if (sceneName == SceneName.OffLineBattle.ToString() || sceneName == SceneName.OffLineBattleSetting.ToString())
             {
                 this.Close();
             }
