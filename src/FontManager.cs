@@ -36,12 +36,12 @@ public class FontManager : MonoBehaviour {
 		// Swapping in a full-width space for a frame forces the text to rebuild; the text is read
 		// before its null check.
 		yield return new WaitForEndOfFrame();
-		string s = text.text;
+		string shownText = text.text;
 		if(text != null)
 			text.text = "\u3000";
 		yield return new WaitForEndOfFrame();
 		if(text != null)
-			text.text = s;
+			text.text = shownText;
 		yield break;
 	}
 }
