@@ -80,22 +80,20 @@ public class LifeManager : MonoBehaviour {
 	/// Returns false and changes nothing if lives would go below zero.
 	/// </summary>
 	public static bool UseLife(int useCount = 1) {
-		bool check = false;
-		int maxCountNumber = SaveData.LifeCount - useCount;
-		if(maxCountNumber < 0) {
-			return check;
+		int remainingCount = SaveData.LifeCount - useCount;
+		if(remainingCount < 0) {
+			return false;
 		}
 		//最大値が設定されてなくライフカウンターが０以下の時
 		//ライフカウンターに再計測する時間をセット
 		//移動時間の記録
-		if(maxCountNumber <= ServerSave.LifeMax - 1 && SaveData.LifeCounter <= 0) {
+		if(remainingCount <= ServerSave.LifeMax - 1 && SaveData.LifeCounter <= 0) {
 			SaveData.LifeCounter = ServerSave.LifeRecoveryTime;
 			SaveData.LifeMoveTime = System.DateTime.Now.ToString();
 			Debug.Log("時間計測開始");
 		}
-		check = true;
-		SaveData.LifeCount = maxCountNumber;
-		return check;
+		SaveData.LifeCount = remainingCount;
+		return true;
 	}
 	public static void LifeAdd(int addLife) {
 		SaveData.LifeCount += addLife;
@@ -104,7 +102,6 @@ public class LifeManager : MonoBehaviour {
 		}
 	}
 	public static string RecoveryTimeCheck() {
-		string time = string.Empty;
 		// The extra second makes the display round up, so 0.5 s left shows 00:01 instead of 00:00.
 		float weightTime = SaveData.LifeCounter + 1;
 		if(SaveData.LifeCount >= ServerSave.LifeMax) {
@@ -112,7 +109,6 @@ public class LifeManager : MonoBehaviour {
 		}
 		int min = (int)(weightTime / 60);
 		int sec = (int)(weightTime % 60);
-		time = min.ToString("00") + ":" + sec.ToString("00");
-		return time;
+		return min.ToString("00") + ":" + sec.ToString("00");
 	}
 }
