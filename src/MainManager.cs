@@ -43,11 +43,11 @@ public class MainManager : MonoBehaviour
         var activeScene = SceneManager.GetActiveScene();
         if(activeScene.buildIndex == 0)
         {
-            SceneManager.LoadScene(1, LoadSceneMode.Single);
+            SceneManager.LoadScene((int)SceneName.Title, LoadSceneMode.Single);
             return;
         }
 
-        SceneManager.LoadScene(0, LoadSceneMode.Single);
+        SceneManager.LoadScene((int)SceneName.Main, LoadSceneMode.Single);
         SceneManager.LoadScene(activeScene.buildIndex, LoadSceneMode.Single);
     }
 
