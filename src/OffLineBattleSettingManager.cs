@@ -115,7 +115,7 @@ public class OffLineBattleSettingManager : MonoBehaviour
 		gimmickNodeOriginal.gameObject.SetActive(true);
 		for (int i = 0; i < gimmickSprites.Length; i++)
 		{
-			Image node = Instantiate(gimmickNodeOriginal) as Image;
+			Image node = Instantiate(gimmickNodeOriginal);
 			node.transform.SetParent(gimmickNodeOriginal.transform.parent);
 			node.transform.localScale = new Vector3(1, 1, 1);
 			node.transform.localEulerAngles = Vector3.zero;
@@ -130,7 +130,7 @@ public class OffLineBattleSettingManager : MonoBehaviour
 		scoreNodeOriginal.gameObject.SetActive(true);
 		for (int i = 0; i < scoreNumbers.Length; i++)
 		{
-			Text node = Instantiate(scoreNodeOriginal) as Text;
+			Text node = Instantiate(scoreNodeOriginal);
 			node.transform.SetParent(scoreNodeOriginal.transform.parent);
 			node.transform.localScale = new Vector3(1, 1, 1);
 			node.transform.localEulerAngles = Vector3.zero;
