@@ -184,12 +184,12 @@ public class PlayDataManager : MonoBehaviour
     {
         float averageNum = 0;
         int numbercount = 0;
-        string text = string.Empty;
+        string slotsText = string.Empty;
         for (int count = 0; count < 10; count++)
         {
             // Each slot is loaded up to three times per pass. The first load only feeds the debug
             // text.
-            text += SaveData.RallyAverageLoad(count) + " : ";
+            slotsText += SaveData.RallyAverageLoad(count) + " : ";
             if (SaveData.RallyAverageLoad(count) <= 0)
                 continue;
 
@@ -206,7 +206,7 @@ public class PlayDataManager : MonoBehaviour
 
         RallyCountDataText.text = averageNum.ToString() + " " + Localization.GetText("231");
 
-        Debug.Log(text + "で、" + SaveData.RallyAverageNumber + "番目");
+        Debug.Log(slotsText + "で、" + SaveData.RallyAverageNumber + "番目");
     }
 
     private void ServiceAceParcentCheck()
@@ -223,19 +223,19 @@ public class PlayDataManager : MonoBehaviour
     /// A denominator of zero or less shows "0 %". Otherwise the rate is rounded to two decimals,
     /// for example 1/3 gives 3333.33, then 3333, then 33.33.
     /// </summary>
-    private void ParcentMathf(float a, float b, Text text)
+    private void ParcentMathf(float count, float total, Text text)
     {
-        if (b <= 0)
+        if (total <= 0)
         {
             text.text = "0 %";
             return;
         }
-        float averageNum = 0;
-        averageNum = a / b;
-        averageNum *= 10000;
-        averageNum = Mathf.RoundToInt(averageNum);
-        averageNum /= 100;
-        text.text = averageNum.ToString() + " %";
+        float percent = 0;
+        percent = count / total;
+        percent *= 10000;
+        percent = Mathf.RoundToInt(percent);
+        percent /= 100;
+        text.text = percent.ToString() + " %";
     }
 
     /// <summary>
