@@ -201,13 +201,9 @@ public class RacketData
     /// <returns>true ペン</returns>
     public static bool PenRacketCheck(int racketModelNumber)
     {
-        bool check = false;
-
         // Only model numbers 0 and 4 count as pen-grip. RacketModelManager turns these models 180°
         // about z, and in the lock view it also raises them 0.1 on y.
-        if (racketModelNumber == 0 || racketModelNumber == 4) check = true;
-
-        return check;
+        return racketModelNumber == 0 || racketModelNumber == 4;
     }
 
     /// <summary>
