@@ -185,22 +185,21 @@ public class RacketModelManager : MonoBehaviour
         }
         MaterialChenge(racketMaterialNumber, model, isLock);
     }
-    private void ModelCheck(out GameObject modelCheck,GameObject modelParent)
+    private void ModelCheck(out GameObject lastChild,GameObject modelParent)
     {
         GameObject model = null;
         foreach (Transform child in modelParent.transform)
         {
             model = child.gameObject;
         }
-        modelCheck = model;
+        lastChild = model;
     }
-    private void ModelSet(GameObject modelCheck,out GameObject insModel, int modelNumber, GameObject modelParent)
+    private void ModelSet(GameObject oldModel,out GameObject insModel, int modelNumber, GameObject modelParent)
     {
         // Destroy is deferred to the end of the frame, so the old model still exists until then.
         // The material is applied only to the new instance.
-        Destroy(modelCheck);
-        modelCheck = Instantiate(RacketModels[modelNumber]);
-        insModel = modelCheck;
+        Destroy(oldModel);
+        insModel = Instantiate(RacketModels[modelNumber]);
         // SetParent keeps the world transform by default, so scale, rotation and position are
         // reset in local space afterwards.
         insModel.transform.SetParent(modelParent.transform);
