@@ -21,13 +21,13 @@ public class RacketOpenDialog : MonoBehaviour
         nonTouchFilter.SetActive(true);
         gameObject.SetActive(true);
 
-        string text = string.Empty;
+        string message = string.Empty;
         if(getIsWorldTour)
-            text = "ステージをクリアしたので\n新しいラケットを獲得しました。";
+            message = "ステージをクリアしたので\n新しいラケットを獲得しました。";
         else
-            text = "ランキングをクリアしたので\n新しいラケットを獲得しました。";
+            message = "ランキングをクリアしたので\n新しいラケットを獲得しました。";
 
-        getText.text = text;
+        getText.text = message;
 
         for(int i = 0;i < rarityEffects.Length; i++)
         {
