@@ -103,12 +103,12 @@ public class RacketSelectManager : MonoBehaviour
         racketNumber = SaveData.PlayerSelectRacket;
         // The template stays hidden. Only the clones made from it are shown and listed.
         racketNodeOriginal.gameObject.SetActive(false);
-        int j = 0;
+        int ownedCount = 0;
         for(int i = 0; i < racketModelDatas.Length; i++)
         {
             // nodeClones must start empty so that clone i sits at index i. ScrollSet, SelectAction
             // and RacketSelectSet all index nodes by racket number.
-            RacketSelectParameter nodeClone = Instantiate(racketNodeOriginal) as RacketSelectParameter;
+            RacketSelectParameter nodeClone = Instantiate(racketNodeOriginal);
             nodeClone.transform.SetParent(racketNodeOriginal.transform.parent);
             // SetParent keeps the world transform by default, which can alter the local scale, so
             // the scale is reset to 1.
@@ -126,7 +126,7 @@ public class RacketSelectManager : MonoBehaviour
             if(open)
             {
                 RacketSelectSet(i);
-                j++;
+                ownedCount++;
             }
             else
             {
@@ -281,11 +281,8 @@ public class RacketSelectManager : MonoBehaviour
             starParent.SetActive(true);
             for(int i = 0;i < starImages.Length; i++)
             {
-                bool flag = false;
                 // Star i is shown when level > i, so level 3 shows the first three stars.
-                if(level > i)
-                    flag = true;
-                starImages[i].gameObject.SetActive(flag);
+                starImages[i].gameObject.SetActive(level > i);
             }
         }
 
@@ -332,10 +329,10 @@ public class RacketSelectManager : MonoBehaviour
         SelectCheckAction(nonSelect, number);
     }
 
-    void SelectCheckAction(bool selectCheck, int racketNumber)
+    void SelectCheckAction(bool nonSelect, int racketNumber)
     {
         // An unowned racket is never applied. It opens the dialog matching how it is obtained.
-        if(selectCheck)
+        if(nonSelect)
         {
             if(racketModelDatas[racketNumber].getType == 0)
                 NonRacketSelectDialogOn();
@@ -487,7 +484,7 @@ public class RacketSelectManager : MonoBehaviour
 
             int level = SaveData.RacketLevelLoad(racketModelDatas[racketNumber].racketID);
             // The level is capped at 9.
-            if(level < 9)
+            if(level < RacketData.maxLevel)
             {
                 level++;
                 SaveData.RacketLevelRecord(racketModelDatas[racketNumber].racketID, level);
