@@ -108,11 +108,11 @@ public class RacketSelectParameter : MonoBehaviour
 	/// <summary>
 	/// Locked until the given world rank and stage are reached. The gacha lock is hidden.
 	/// </summary>
-	public void NonSelectOpenRacket(int number , int stageNumber) {
+	public void NonSelectOpenRacket(int worldRank , int stageNumber) {
 		worldLock.SetActive (true);
 		stageLock.SetActive (true);
 		gachaLock.SetActive (false);
-		worldOpenRankText.text = number.ToString ();
+		worldOpenRankText.text = worldRank.ToString ();
 		stageOpenRackText.text = stageNumber.ToString ();
 	}
 	public void NonSelectGachaRacket() {
