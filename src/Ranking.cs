@@ -47,7 +47,7 @@ public class Ranking : MonoBehaviour {
     private string playerName = string.Empty;
 
     private bool selectOn = true;
-    private int playerNumber = (int)RacketModelManager.RACKETMODEL.BLACK;
+    private int playerRacket = (int)RacketModelManager.RACKETMODEL.BLACK;
     public RankingManager manager;
     private int countryNumber;
     private bool isPlayer;
@@ -76,7 +76,7 @@ public class Ranking : MonoBehaviour {
 
                 if (isPlayer)
                 {
-                    manager.RacketModelChenge(playerNumber, true, country);
+                    manager.RacketModelChenge(playerRacket, true, country);
                 }
                 else
                 {
@@ -119,7 +119,7 @@ public class Ranking : MonoBehaviour {
 
     public void RankingInitialize(int rankingNumber,string name,int enemyNumber,bool canFight,bool isPlayer,bool playerIns)
     {
-        string setNumber = string.Empty;
+        string rankText = string.Empty;
         bool isEnglish = false;
 
         if(Language.NowLanguage == Language.LANGUAGE.English)
@@ -139,35 +139,35 @@ public class Ranking : MonoBehaviour {
             // text.
             if (ranknum < 0)
             {
-                setNumber = "101位";
+                rankText = "101位";
                 if (isEnglish)
                 {
-                    setNumber = "101st";
+                    rankText = "101st";
                 }
             }
             else
             {
-                setNumber = EnemyAI.aiPara[ranknum].rank;
+                rankText = EnemyAI.aiPara[ranknum].rank;
                 if (isEnglish)
                 {
-                    setNumber = EnemyAI.aiPara[ranknum].rankEng;
+                    rankText = EnemyAI.aiPara[ranknum].rankEng;
                 }
             }
         }
         else if(isPlayer && SaveData.PlayerRankingNumber != 100)
         {
-            setNumber = EnemyAI.aiPara[enemyNumber - 1].rank;
+            rankText = EnemyAI.aiPara[enemyNumber - 1].rank;
             if (isEnglish)
             {
-                setNumber = EnemyAI.aiPara[enemyNumber - 1].rankEng;
+                rankText = EnemyAI.aiPara[enemyNumber - 1].rankEng;
             }
         }
         else
         {
-            setNumber = EnemyAI.aiPara[enemyNumber].rank;
+            rankText = EnemyAI.aiPara[enemyNumber].rank;
             if (isEnglish)
             {
-                setNumber = EnemyAI.aiPara[enemyNumber].rankEng;
+                rankText = EnemyAI.aiPara[enemyNumber].rankEng;
             }
         }
 
@@ -196,10 +196,10 @@ public class Ranking : MonoBehaviour {
             countryNumber = SaveData.CountrySelect;
             playerName = name;
 
-            playerNumber = SaveData.PlayerSelectRacket;
+            playerRacket = SaveData.PlayerSelectRacket;
         }
 
-        rankingNumberText.text = setNumber;
+        rankingNumberText.text = rankText;
         countryImage.sprite = RacketModelManager.Instance.CountryImages[(int)country];
         nameText.text = name;
         battleNumber = enemyNumber;
