@@ -25,15 +25,15 @@ public class ShopActive : MonoBehaviour
 	{
 		if (itemType == DiamondTextSet.ItemType.Life)
 		{
-			string text = LifeManager.RecoveryTimeCheck();
-			lifeRecoveryText.text = text;
+			string recoveryTime = LifeManager.RecoveryTimeCheck();
+			lifeRecoveryText.text = recoveryTime;
 			// An empty string means no recovery is pending, so the timer row is hidden; SetActive
 			// is only called when visibility changes.
-			if (text == string.Empty && lifeTimeObje.activeSelf)
+			if (recoveryTime == string.Empty && lifeTimeObje.activeSelf)
 			{
 				lifeTimeObje.SetActive(false);
 			}
-			else if (text != string.Empty && !lifeTimeObje.activeSelf)
+			else if (recoveryTime != string.Empty && !lifeTimeObje.activeSelf)
 			{
 				lifeTimeObje.SetActive(true);
 			}
