@@ -432,19 +432,19 @@ public class TitleManager : MonoBehaviour
 
     public void StageOpen()
     {
-        int open = 0;
+        int openStageId = 0;
 
         // Opens the first N stages from the input; text that is not a number throws. The largest
         // opened stage ID updates MaxClearStage only if it is higher.
         for (int i = 0; i < StageSelectManager.stageMsts.Length && i < int.Parse(stageOpenInput.text); i++)
         {
             SaveData.StageClearRecord(StageSelectManager.stageMsts[i].stageID, 1);
-            open = StageSelectManager.stageMsts[i].stageID;
+            openStageId = StageSelectManager.stageMsts[i].stageID;
         }
 
-        if (SaveData.MaxClearStage < open)
+        if (SaveData.MaxClearStage < openStageId)
         {
-            SaveData.MaxClearStage = open;
+            SaveData.MaxClearStage = openStageId;
         }
     }
 
