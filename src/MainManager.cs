@@ -41,7 +41,7 @@ public class MainManager : MonoBehaviour
     public static void RuntimeInitializeOnLoadMethod()
     {
         var activeScene = SceneManager.GetActiveScene();
-        if(activeScene.buildIndex == 0)
+        if(activeScene.buildIndex == (int)SceneName.Main)
         {
             SceneManager.LoadScene((int)SceneName.Title, LoadSceneMode.Single);
             return;
