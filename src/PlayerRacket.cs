@@ -102,12 +102,11 @@ public class PlayerRacket : RacketBase
         }
         base.Start();
 
-        int racketNumber = playerRacketNumber;
         // modelChild is assigned here and used by VerticalRotation every Update, so Initialize
         // must run before the first Update.
-        RacketModelManager.Instance.RacketModelSet(RacketData.racketModlData[racketNumber].racketModelNumber, racketNumber, RacketModel, out modelChild);
+        RacketModelManager.Instance.RacketModelSet(RacketData.racketModlData[playerRacketNumber].racketModelNumber, playerRacketNumber, RacketModel, out modelChild);
 
-        if (RacketData.PenRacketCheck(RacketData.racketModlData[racketNumber].racketModelNumber)) isRacketPen = true;
+        if (RacketData.PenRacketCheck(RacketData.racketModlData[playerRacketNumber].racketModelNumber)) isRacketPen = true;
     }
 
     protected virtual void Update()
